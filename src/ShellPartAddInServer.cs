@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using OBREREN.MediaManagement.MMShared;
-using OBREREN.MediaManagement.MMShared.tool.assembly.Method;
 using System.Runtime.InteropServices;
 using System.Runtime.Versioning;
 using System.Drawing;
@@ -60,6 +59,54 @@ namespace ShellPart
             {
                 return (stdole.IPictureDisp)GetIPictureDispFromPicture(image);
             }
+        }
+
+        public void Activate(Inventor.ApplicationAddInSite addInSiteObject, bool firstTime)
+        {
+            _oApp = addInSiteObject.Application;
+
+            // The forms build the same paths from the assembly's location.
+            _sAppPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            sXmlPathAndName = System.Reflection.Assembly.GetExecutingAssembly().Location.Replace(".dll", ".xml");
+            sAddInGUID = "{" + ((GuidAttribute)System.Attribute.GetCustomAttribute(GetType(), typeof(GuidAttribute))).Value + "}";
+
+            imgBtn1_S = new Bitmap(16, 16);
+            imgBtn1_L = new Bitmap(32, 32);
+            imgBtn2_S = new Bitmap(16, 16);
+            imgBtn2_L = new Bitmap(32, 32);
+            stdole.IPictureDisp oIcon1_S = null, oIcon1_L = null, oIcon2_S = null, oIcon2_L = null;
+            try {
+                oIcon1_S = ImageToPictureConverter.Convert(imgBtn1_S);
+                oIcon1_L = ImageToPictureConverter.Convert(imgBtn1_L);
+                oIcon2_S = ImageToPictureConverter.Convert(imgBtn2_S);
+                oIcon2_L = ImageToPictureConverter.Convert(imgBtn2_L);
+            } catch (NotImplementedException) {
+                // A runtime without OLE pictures gets buttons without icons.
+            }
+
+            Inventor.ControlDefinitions oCtrlDefs = _oApp.CommandManager.ControlDefinitions;
+            cmdBtn1 = oCtrlDefs.AddButtonDefinition("ShellPart", "OBREREN_ShellPart", Inventor.CommandTypesEnum.kNonShapeEditCmdType, sAddInGUID,
+                "Shell-Part erzeugen", "Shell-Part erzeugen", oIcon1_S, oIcon1_L, Inventor.ButtonDisplayEnum.kAlwaysDisplayText);
+            cmdBtn1.OnExecute += cmdBtn1_OnExecute;
+            cmdBtn2 = oCtrlDefs.AddButtonDefinition("ShellAssy", "OBREREN_ShellAssy", Inventor.CommandTypesEnum.kNonShapeEditCmdType, sAddInGUID,
+                "Shell-Assembly erzeugen", "Shell-Assembly erzeugen", oIcon2_S, oIcon2_L, Inventor.ButtonDisplayEnum.kAlwaysDisplayText);
+            cmdBtn2.OnExecute += cmdBtn2_OnExecute;
+
+            oListPanel = _oApp.UserInterfaceManager.Ribbons["Assembly"].RibbonTabs["id_AddInsTab"].RibbonPanels.Add("OBREREN Shell", "OBREREN_ShellPanel", sAddInGUID);
+            oListPanel.CommandControls.AddButton(cmdBtn1, true);
+            oListPanel.CommandControls.AddButton(cmdBtn2, true);
+
+            oAppEvents = _oApp.ApplicationEvents;
+            OnActivateDocumentEvent = new Inventor.ApplicationEventsSink_OnActivateDocumentEventHandler(OnActivateDocumentEventHandler);
+            oAppEvents.OnActivateDocument += OnActivateDocumentEvent;
+            OnTerminateDocumentEvent = new Inventor.ApplicationEventsSink_OnTerminateDocumentEventHandler(OnTerminateDocumentEventHandler);
+            oAppEvents.OnTerminateDocument += OnTerminateDocumentEvent;
+
+            oUIevents = _oApp.UserInterfaceManager.UserInterfaceEvents;
+            UserInterfaceEventsSink_OnResetEnvironmentsEventDelegate = new Inventor.UserInterfaceEventsSink_OnResetEnvironmentsEventHandler(UserInterfaceEvents_OnResetEnvironments);
+            oUIevents.OnResetEnvironments += UserInterfaceEventsSink_OnResetEnvironmentsEventDelegate;
+            UserInterfaceEventsSink_OnResetRibbonInterfaceEventDelegate = new Inventor.UserInterfaceEventsSink_OnResetRibbonInterfaceEventHandler(UserInterfaceEvents_OnResetRibbonInterface);
+            oUIevents.OnResetRibbonInterface += UserInterfaceEventsSink_OnResetRibbonInterfaceEventDelegate;
         }
 
         frmShellPart frmShParts = null;

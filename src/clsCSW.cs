@@ -441,7 +441,7 @@ namespace ShellPart
 
                                         object oDummyPt = null;
                                         double dMinDist = oMT.GetMinimumDistance(oUCS.XYPlane.Plane, oListMCS[k].Origin.Point,
-                                           InferredTypeEnum.kPointInferred, InferredTypeEnum.kPointInferred, ref oDummyPt);
+                                           InferredTypeEnum.kInferredPoint, InferredTypeEnum.kInferredPoint, ref oDummyPt);
 
                                         // Inventor distances are in centimetres, so 0.001 is 0.01
                                         // mm, as the group rule above states.
@@ -558,7 +558,7 @@ namespace ShellPart
 
                                         object oDummyPt = null;
                                         double dMinDist = oMT.GetMinimumDistance(oUCS.XYPlane.Plane, oListMCS[k].Origin.Point,
-                                           InferredTypeEnum.kPointInferred, InferredTypeEnum.kPointInferred, ref oDummyPt);
+                                           InferredTypeEnum.kInferredPoint, InferredTypeEnum.kInferredPoint, ref oDummyPt);
 
                                         if (dMinDist < 0.001)
                                         {

@@ -43,6 +43,55 @@ namespace ShellPart
             _selectedObjects = oApp.TransientObjects.CreateObjectCollection(null);
         }
 
+        internal void Pick(Inventor.SelectionFilterEnum oFilter, bool bSingle, string sPrompt)
+        {
+            Pick(new Inventor.SelectionFilterEnum[] { oFilter }, bSingle, sPrompt);
+        }
+
+        /// <summary>
+        /// Runs one interactive pick and returns when it ends; selectedObjects then holds the
+        /// picks, and stays empty when the pick was cancelled.
+        /// </summary>
+        internal void Pick(Inventor.SelectionFilterEnum[] oFilters, bool bSingle, string sPrompt)
+        {
+            _bSingle = bSingle;
+            _bStillSelecting = true;
+            _selectedObjects.Clear();
+
+            m_interactionEvents = _oApp.CommandManager.CreateInteractionEvents();
+            m_interactionEvents.StatusBarText = sPrompt;
+            m_Select = m_interactionEvents.SelectEvents;
+            foreach (Inventor.SelectionFilterEnum oFilter in oFilters)
+                m_Select.AddSelectionFilter(oFilter);
+            m_Select.SingleSelectEnabled = bSingle;
+
+            m_Select_OnSelect_Delegate = new Inventor.SelectEventsSink_OnSelectEventHandler(SelectEvents_OnSelect);
+            m_Select.OnSelect += m_Select_OnSelect_Delegate;
+            m_Select_OnUnSelect_Delegate = new Inventor.SelectEventsSink_OnUnSelectEventHandler(SelectEvents_OnUnSelect);
+            m_Select.OnUnSelect += m_Select_OnUnSelect_Delegate;
+            m_interaction_OnTerminate_Delegate = new Inventor.InteractionEventsSink_OnTerminateEventHandler(InteractionEvents_OnTerminate);
+            m_interactionEvents.OnTerminate += m_interaction_OnTerminate_Delegate;
+            Inventor.KeyboardEvents oKeyEvents = m_interactionEvents.KeyboardEvents;
+            oKeyEvents.OnKeyUp += oKeyEvents_OnKeyUp;
+            m_UserInputEvents = _oApp.CommandManager.UserInputEvents;
+            m_UserInputEvents_OnContextMenu_Delegate = new Inventor.UserInputEventsSink_OnContextMenuEventHandler(UserInputEvents_OnContextMenu);
+            m_UserInputEvents.OnContextMenu += m_UserInputEvents_OnContextMenu_Delegate;
+
+            // The pick happens in the main window, so it comes to the front.
+            SetForegroundWindow(new IntPtr(_oApp.MainFrameHWND));
+            m_interactionEvents.Start();
+            while (_bStillSelecting)
+                System.Windows.Forms.Application.DoEvents();
+            m_interactionEvents.Stop();
+
+            m_Select.OnSelect -= m_Select_OnSelect_Delegate;
+            m_Select.OnUnSelect -= m_Select_OnUnSelect_Delegate;
+            m_interactionEvents.OnTerminate -= m_interaction_OnTerminate_Delegate;
+            oKeyEvents.OnKeyUp -= oKeyEvents_OnKeyUp;
+            m_UserInputEvents.OnContextMenu -= m_UserInputEvents_OnContextMenu_Delegate;
+            m_interactionEvents = null;
+        }
+
         internal void oKeyEvents_OnKeyUp(int Key, Inventor.ShiftStateEnum ShiftKeys)
         {
             // 27 is the Escape key code; it clears the picks but leaves selection running.

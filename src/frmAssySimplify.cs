@@ -56,6 +56,29 @@ namespace ShellPart
             _fMain.Visible = false;
         }
 
+        private void frmAssySimplify_Load(object sender, EventArgs e)
+        {
+            _sAppPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+
+            //get all necessary directories
+            if (!getDirectories())
+            {
+                this.Close();
+                return;
+            }
+            getIF();
+            getParts();
+
+            // The Inventor main frame owns this form, as in the other steps.
+            IntPtr R = SetWindowLong(this.Handle, GWL_HWNDPARENT, _oApp.MainFrameHWND);
+            this.Top = _oApp.ActiveView.Top;
+            this.Left = _oApp.ActiveView.Left - 100;
+
+            // New iFeatures get the logo colour and the part is saved (oModelEvents_OnNewFeature).
+            oModelEvents = _oApp.ModelingEvents;
+            oModelEvents.OnNewFeature += oModelEvents_OnNewFeature;
+        }
+
         private void showPreview(Image iImg)
         {
             if (iImg != null)
@@ -117,9 +140,9 @@ namespace ShellPart
         {
             // Pfade.txt must hold three lines in a fixed order: the copy path, the iFeature folder
             // and the picture folder. A shorter file leaves the missing paths null.
-            if (File.Exists(_sAppPath + @"\EWS_Shell\Pfade.txt"))
+            if (File.Exists(_sAppPath + @"\OBREREN_Shell\Pfade.txt"))
             {
-                StreamReader reader_Pfade = File.OpenText(_sAppPath + @"\EWS_Shell\Pfade.txt");
+                StreamReader reader_Pfade = File.OpenText(_sAppPath + @"\OBREREN_Shell\Pfade.txt");
                 sPathCopy = reader_Pfade.ReadLine();
                 sPathIF = reader_Pfade.ReadLine();
                 sPathPictures = reader_Pfade.ReadLine();
@@ -128,7 +151,7 @@ namespace ShellPart
             }
             else
             {
-                MessageBox.Show("Die Datei \n\n" + _sAppPath + @"\EWS_Shell\Pfade.txt" + "\n\n konnte nicht gefunden werden", "Error: iFeatures", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Die Datei \n\n" + _sAppPath + @"\OBREREN_Shell\Pfade.txt" + "\n\n konnte nicht gefunden werden", "Error: iFeatures", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;

@@ -8,9 +8,8 @@ using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using Inventor;
 using Ionic.Zip;
-using clsEWS;
 using System.Diagnostics;
-using EWS.MediaManagement.MMShared.tool.solid;
+using OBREREN.MediaManagement.MMShared.tool.solid;
 using File = System.IO.File;
 using Path = System.IO.Path;
 using Point = Inventor.Point;
@@ -80,9 +79,9 @@ namespace ShellPart
 
             try
             {
-                _oImg[0] = cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.Norm);
-                _oImg[1] = cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.STEP);
-                _oImg[2] = cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.NormSTEP);
+                _oImg[0] = clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.Norm);
+                _oImg[1] = clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.STEP);
+                _oImg[2] = clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.NormSTEP);
                 for (int q = 0; q < 3; q++) showPreview(_oImg[q]);
             }
             catch
@@ -148,9 +147,9 @@ namespace ShellPart
             StreamReader SR;
             // Pfade.txt holds three lines in order: copy path, iFeature path and pictures path;
             // missing lines leave the fields null.
-            if (File.Exists(_sAppPath + "\\EWS_Shell\\Pfade.txt"))
+            if (File.Exists(_sAppPath + "\\OBREREN_Shell\\Pfade.txt"))
             {
-                SR = File.OpenText(_sAppPath + "\\EWS_Shell\\Pfade.txt");
+                SR = File.OpenText(_sAppPath + "\\OBREREN_Shell\\Pfade.txt");
                 sPathCopy = SR.ReadLine();
                 sPathIF = SR.ReadLine();
                 sPathPictures = SR.ReadLine();
@@ -159,16 +158,16 @@ namespace ShellPart
             }
             else
             {
-                MessageBox.Show("Die Datei \n\n" + _sAppPath + "\\EWS_Shell\\Pfade.txt\n\n konnte nicht gefunden werden", "Error: iFeatures", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Die Datei \n\n" + _sAppPath + "\\OBREREN_Shell\\Pfade.txt\n\n konnte nicht gefunden werden", "Error: iFeatures", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
             //Read Colors
             sListColors = new List<string>();
             oListAssets = new List<Asset>();
-            if (File.Exists(_sAppPath + "\\EWS_Shell\\Colors.txt"))
+            if (File.Exists(_sAppPath + "\\OBREREN_Shell\\Colors.txt"))
             {
-                SR = File.OpenText(_sAppPath + "\\EWS_Shell\\Colors.txt");
+                SR = File.OpenText(_sAppPath + "\\OBREREN_Shell\\Colors.txt");
                 // Reading stops at the first blank line, so entries after it are ignored.
                 while(!SR.EndOfStream)
                 {
@@ -188,15 +187,15 @@ namespace ShellPart
             }
             else
             {
-                MessageBox.Show("Die Datei \n\n" + _sAppPath + "\\EWS_Shell\\Colors.txt\n\n konnte nicht gefunden werden", "Error: Colors", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Die Datei \n\n" + _sAppPath + "\\OBREREN_Shell\\Colors.txt\n\n konnte nicht gefunden werden", "Error: Colors", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             cmbColors.SelectedIndex = -1;
             //Basisfarben setzen
             sListBaseColors = new List<string>();
-            if (File.Exists(_sAppPath + "\\EWS_Shell\\BaseColors.txt"))
+            if (File.Exists(_sAppPath + "\\OBREREN_Shell\\BaseColors.txt"))
             {
-                SR = File.OpenText(_sAppPath + "\\EWS_Shell\\BaseColors.txt");
+                SR = File.OpenText(_sAppPath + "\\OBREREN_Shell\\BaseColors.txt");
                 while (!SR.EndOfStream)
                 {
                     string sLine = SR.ReadLine();
@@ -213,7 +212,7 @@ namespace ShellPart
             }
             else
             {
-                MessageBox.Show("Die Datei \n\n" + _sAppPath + "\\EWS_Shell\\BaseColors.txt\n\n konnte nicht gefunden werden", "Error: Colors", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Die Datei \n\n" + _sAppPath + "\\OBREREN_Shell\\BaseColors.txt\n\n konnte nicht gefunden werden", "Error: Colors", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -224,9 +223,9 @@ namespace ShellPart
         {
             sListPartners = new List<string>();
 
-            if (File.Exists(_sAppPath + "\\EWS_Shell\\PfadePartner.txt"))
+            if (File.Exists(_sAppPath + "\\OBREREN_Shell\\PfadePartner.txt"))
             {
-                StreamReader SR = File.OpenText(_sAppPath + "\\EWS_Shell\\PfadePartner.txt");
+                StreamReader SR = File.OpenText(_sAppPath + "\\OBREREN_Shell\\PfadePartner.txt");
                 while (!SR.EndOfStream)
                 {
                     string sLine = SR.ReadLine();
@@ -512,18 +511,18 @@ namespace ShellPart
                 this.lblProgress.Text = "Neutralformate werden vorbereitet";
                 this.Refresh();
                 _oApp.SilentOperation = true;
-                oD_EWS = (PartDocument)_oApp.Documents.Add(DocumentTypeEnum.kPartDocumentObject,  _sAppPath + "\\EWS_Shell\\Norm.ipt", true);
+                oD_EWS = (PartDocument)_oApp.Documents.Add(DocumentTypeEnum.kPartDocumentObject,  _sAppPath + "\\OBREREN_Shell\\Norm.ipt", true);
                 
                 Matrix oMatrix = _oTG.CreateMatrix();
                 // Rotates the derived body by pi about the negative Y axis through work point 1 of
                 // the Norm.ipt template, so the exported geometry is turned 180 degrees relative
-                // to the _EWS source part.
+                // to the _OBREREN source part.
                 oMatrix.SetToRotation(Math.PI, _oTG.CreateVector(0, -1, 0), oD_EWS.ComponentDefinition.WorkPoints[1].Point);
 
-                // The derived source is the sibling _EWS.ipt, found by replacing the _DIN4003.ipt
+                // The derived source is the sibling _OBREREN.ipt, found by replacing the _DIN4003.ipt
                 // suffix; if the active file does not end in _DIN4003.ipt the path is unchanged
                 // and the part derives from itself.
-                DerivedPartTransformDef oDef = oD_EWS.ComponentDefinition.ReferenceComponents.DerivedPartComponents.CreateTransformDef(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_EWS.ipt"));
+                DerivedPartTransformDef oDef = oD_EWS.ComponentDefinition.ReferenceComponents.DerivedPartComponents.CreateTransformDef(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_OBREREN.ipt"));
                 oDef.SetTransformation(oMatrix, false);
                 oDef.DeriveStyle = DerivedComponentStyleEnum.kDeriveAsSingleBodyWithSeams;
                 oDef.ReducedMemoryMode = true;
@@ -534,7 +533,7 @@ namespace ShellPart
                 oDef.ExcludeAll();
                 oDef.IncludeAllSolids = DerivedComponentOptionEnum.kDerivedIncludeAll;
                 DerivedPartComponent oDerPrt = oD_EWS.ComponentDefinition.ReferenceComponents.DerivedPartComponents.Add((DerivedPartDefinition)oDef);
-                // Breaking the link keeps the new document from updating from or locking the _EWS
+                // Breaking the link keeps the new document from updating from or locking the _OBREREN
                 // file once it is closed.
                 oDerPrt.SuppressLinkToFile = true;
 
@@ -699,7 +698,7 @@ namespace ShellPart
             createZips(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".sat"));
             createZips(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".stl"));
             createZips(_oPt_DIN4003.FullFileName);
-            createZips(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_EWS.ipt"));
+            createZips(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_OBREREN.ipt"));
             // The loose OBJ/MTL files are removed once archived; the other exports stay beside
             // their zips.
             for (int i = 0; i < sListZipNames.Count; i++) File.Delete(sListZipNames[i]);
@@ -714,32 +713,32 @@ namespace ShellPart
             {
                 try
                 {
-                    clsEWS.cEWSsolid.AddPictureColor_L(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_S_1.bmp"), sTheme);
-                    clsEWS.cEWSsolid.AddPictureColor_R(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_S_2.bmp"), sTheme);
-                    clsEWS.cEWSsolid.AddPictureGray_L(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_G_1.bmp"), sTheme);
-                    clsEWS.cEWSsolid.AddPictureGray_R(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_G_2.bmp"), sTheme);
-                    clsEWS.cEWSsolid.AddSTEP(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".stp" + ".zip"), sTheme);
-                    clsEWS.cEWSsolid.AddSTEP4003(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_DIN4003.stp" + ".zip"), sTheme);
-                    clsEWS.cEWSsolid.AddSAT(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".sat" + ".zip"), sTheme);
+                    clsOBREREN.cEWSsolid.AddPictureColor_L(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_S_1.bmp"), sTheme);
+                    clsOBREREN.cEWSsolid.AddPictureColor_R(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_S_2.bmp"), sTheme);
+                    clsOBREREN.cEWSsolid.AddPictureGray_L(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_G_1.bmp"), sTheme);
+                    clsOBREREN.cEWSsolid.AddPictureGray_R(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_G_2.bmp"), sTheme);
+                    clsOBREREN.cEWSsolid.AddSTEP(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".stp" + ".zip"), sTheme);
+                    clsOBREREN.cEWSsolid.AddSTEP4003(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_DIN4003.stp" + ".zip"), sTheme);
+                    clsOBREREN.cEWSsolid.AddSAT(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".sat" + ".zip"), sTheme);
                     // A failed STL registration is ignored on its own so the OBJ and template
                     // registrations still run.
                     try
                     {
-                        clsEWS.cEWSsolid.AddSTL(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".stl" + ".zip"), sTheme);
+                        clsOBREREN.cEWSsolid.AddSTL(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".stl" + ".zip"), sTheme);
                     }
                     catch
                     {
                     }
-                    clsEWS.cEWSsolid.AddViewing_OBJ_Solid(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".obj" + ".zip"), sTheme);
-                    clsEWS.cEWSsolid.AddTemplateSolid4003(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_DIN4003.ipt.zip"), sTheme);
-                    clsEWS.cEWSsolid.AddTemplateSolid(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_EWS.ipt.zip"), sTheme);
+                    clsOBREREN.cEWSsolid.AddViewing_OBJ_Solid(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", ".obj" + ".zip"), sTheme);
+                    clsOBREREN.cEWSsolid.AddTemplateSolid4003(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_DIN4003.ipt.zip"), sTheme);
+                    clsOBREREN.cEWSsolid.AddTemplateSolid(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_OBREREN.ipt.zip"), sTheme);
                 }
                 catch
                 {
                 }
             }
             sDINorg = _oPt_DIN4003.FullFileName;
-            sEWSorg = _oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_EWS.ipt");
+            sEWSorg = _oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_OBREREN.ipt");
         }
 
         private void changeIFeature(PartDocument oD, string sCustPath, string sCustName, bool bChangeColor)

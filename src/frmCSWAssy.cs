@@ -6,11 +6,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using OBREREN.MediaManagement.MMShared.tool.solid;
-using OBREREN.MediaManagement.Shared;
 using System.Drawing;
-using OBREREN.Global.ToolBox;
 using System.Diagnostics;
-using OBREREN.Global.ToolBox.clsHelpWindows;
 
 
 namespace ShellPart 

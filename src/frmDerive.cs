@@ -1,5 +1,4 @@
 using Inventor;
-using OBREREN.MediaManagement.MMShared.tool;
 using OBREREN.MediaManagement.MMShared.tool.solid;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using OBREREN.Global.ToolBox;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -473,7 +472,7 @@ namespace ShellPart
                 System.IO.Directory.Delete(sAssyPath + _sAIMD, true);
             System.IO.Directory.CreateDirectory(sAssyPath + _sAIMD);
 
-            String s2d3DPath = sAssyPath + _sAIMD + @"\EWS_" + _sAIMD;
+            String s2d3DPath = sAssyPath + _sAIMD + @"\OBREREN_" + _sAIMD;
             if (_iOutput == 1)
             {
                 #region 3D
@@ -560,9 +559,9 @@ namespace ShellPart
             #region HIDE export
             sListFiles = new List<String>();
             _sAppPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            if (System.IO.File.Exists(_sAppPath + @"\EWS_Shell\ExcludeParts.txt"))
+            if (System.IO.File.Exists(_sAppPath + @"\OBREREN_Shell\ExcludeParts.txt"))
             {
-                StreamReader oSR = System.IO.File.OpenText(_sAppPath + @"\EWS_Shell\ExcludeParts.txt");
+                StreamReader oSR = System.IO.File.OpenText(_sAppPath + @"\OBREREN_Shell\ExcludeParts.txt");
                 while (!oSR.EndOfStream)
                 {
                     string line = oSR.ReadLine();
