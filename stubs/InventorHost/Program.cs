@@ -1,0 +1,1 @@
+namespace InventorHost { static class Program { [System.STAThread] static void Main(string[] args) { } } }
