@@ -665,7 +665,7 @@ namespace ShellPart
             sW = new StreamWriter(sAssyStepName.Replace("_tmp.stp", ".stp"), false, System.Text.Encoding.Default);
 
             // This is overwritten by the last "#n=" line before the end marker. The new entries
-            // are numbered from that value, so entry 0 reuses it.
+            // are numbered on from that value.
             long lLineNo = 1;                                       // wird durch Asslesen intial gesetzt
             string sCheck = "";
             bool bCheck = true;
@@ -699,15 +699,15 @@ namespace ShellPart
                     {
                         if (sListEntries[n].Contains("#Line-"))
                         {
-                            // Entry n is written as #(lLineNo + n), and "#Line-i#" refers to the
+                            // Entry n is written as #(lLineNo + 1 + n), and "#Line-i#" refers to the
                             // entry i places earlier. For example, with lLineNo = 500 and a
-                            // placement at n = 3, #Line-3# becomes 500, #Line-2# becomes 501 and
-                            // #Line-1# becomes 502. Offsets of 10 or more are not replaced.
+                            // placement at n = 3, #Line-3# becomes #501, #Line-2# becomes #502 and
+                            // #Line-1# becomes #503. Offsets of 10 or more are not replaced.
                             for (int i = 1; i < 10; i++)
-                                sListEntries[n] = sListEntries[n].Replace("#Line-" + i.ToString() + "#", Convert.ToString(lLineNo + n - i));
+                                sListEntries[n] = sListEntries[n].Replace("#Line-" + i.ToString() + "#", "#" + Convert.ToString(lLineNo + 1 + n - i));
                         }
 
-                        sW.WriteLine("#" + Convert.ToString(lLineNo + n) + sListEntries[n]);
+                        sW.WriteLine("#" + Convert.ToString(lLineNo + 1 + n) + sListEntries[n]);
                     }
 
                     sW.WriteLine("ENDSEC;");                    //  ENDSEC
