@@ -22,7 +22,7 @@ namespace OBREREN.MediaManagement.MMShared
     {
         public clsObrerenSettingsWrapper(clsObrerenSettings settings)
         {
-            Settings = settings ?? throw new System.ArgumentNullException(nameof(settings));
+            Settings = settings;
         }
 
         /// <summary>The wrapped settings.</summary>
