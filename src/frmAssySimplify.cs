@@ -200,9 +200,7 @@ namespace ShellPart
             }
             catch { }
 
-            // sListNames is filled in directory order but cmbIPTs is sorted, so the selected index
-            // can open a different file from the one shown in the list.
-            _oPt_Temp = (PartDocument)_oApp.Documents.Open(sListNames[cmbIPTs.SelectedIndex], true);
+            _oPt_Temp = (PartDocument)_oApp.Documents.Open(sPathOut + cmbIPTs.Text, true);
 
             grpIF.Enabled = true;
             grpSimple.Enabled = true;

@@ -546,18 +546,8 @@ namespace ShellPart
                 // handles time to be released.
                 _oApp.Documents.CloseAll(false);
                 System.Threading.Thread.Sleep(500);
+                // Only release mode copies the zips into the chosen folder (moveFiles).
                 moveFiles(sPathFull);
-          
-                FileInfo oF = new FileInfo(sPathFull);
-                DirectoryInfo oD = new DirectoryInfo(oF.DirectoryName);
-                // Copies every zip in the part's folder, including zips from earlier runs, into
-                // the chosen release folder; lblFolder.Text must end in a backslash, which
-                // btnFolder_Click and the designer default ensure.
-                foreach (FileInfo oF3 in oD.GetFiles())
-                {
-                    if (oF3.Name.EndsWith(".zip")) oF3.CopyTo(this.lblFolder.Text + oF3.Name, true);
-                }
-                oD = null;
                 this.lblProgress.Text = "Daten-Erzeugung abgeschlossen";
                 this.Refresh();
                 Cursor.Current = Cursors.Default;

@@ -729,9 +729,7 @@ namespace ShellPart
                       
                         clsOBREREN.cEWSsolid.AddViewing_OBJ_Assembly(sPathOut + "OBREREN_" + _sAIMD + "_OBREREN.obj.zip", sTheme);
                         clsOBREREN.cEWSsolid.AddTemplateAssembly(sPathOut + "OBREREN_" + _sAIMD + "_OBREREN.iam.zip", sTheme);
-                        // This path is "_OBREREN_DIN4003.iam.zip", while buildAssyDIN writes
-                        // "_DIN4003.iam.zip".
-                        clsOBREREN.cEWSsolid.AddTemplateAssembly4003(sPathOut + "OBREREN_" + _sAIMD + "_OBREREN_DIN4003.iam.zip", sTheme);
+                        clsOBREREN.cEWSsolid.AddTemplateAssembly4003(sPathOut + "OBREREN_" + _sAIMD + "_DIN4003.iam.zip", sTheme);
                         }
                         catch { }
                     }  
