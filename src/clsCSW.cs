@@ -74,6 +74,9 @@ namespace ShellPart
                     // 0. Any parameters after that bracket are dropped.
                     string[] sS = sInput.Split(Convert.ToChar("("));
                     sW.WriteLine(sS[0] + "(0.);");
+                    // Its number counts too, so a style written last is not numbered twice.
+                    long lT = getNumber(sInput);
+                    if (lT > 0) lLineNo = lT;
                 }
 
                 else if (sInput != "ENDSEC;")                       // Alle Lines außer ENDSEC;
@@ -345,9 +348,8 @@ namespace ShellPart
             // MCS vorhanden
             if (oListMCS.Count == 1)
             {
-                // This branch writes nothing to _sListLines for the point and direction lines,
-                // only for the placement. An assembly rebuilt from _sListLines would then get
-                // "#Line-k#" references that point at the wrong entries.
+                // Like the other writers, every line also goes to _sListLines, so the "#Line-k#"
+                // references of the placement find the point and the directions in the assembly.
                 long[] lL000 = new long[3];
 
                 // MCS:
@@ -365,6 +367,7 @@ namespace ShellPart
                 lLine++;
                 lL000[0] = lLine;
                 sW.WriteLine("#" + lLine.ToString() + "=CARTESIAN_POINT('',(" + sOriginCoord[0] + "," + sOriginCoord[1] + "," + sOriginCoord[2] + "));");
+                _sListLines.Add("=CARTESIAN_POINT('',(" + sOriginCoord[0] + "," + sOriginCoord[1] + "," + sOriginCoord[2] + "));");
 
                 UnitVector UnitVectorZ = oListMCS[0].ZAxis.Line.Direction;
                 string[] sZAxisCoord = new string[3];
@@ -377,6 +380,7 @@ namespace ShellPart
                 lLine++;
                 lL000[1] = lLine;
                 sW.WriteLine("#" + lLine.ToString() + "=DIRECTION(" + @"'axis'" + ",(" + sZAxisCoord[0] + "," + sZAxisCoord[1] + "," + sZAxisCoord[2] + "));");
+                _sListLines.Add("=DIRECTION(" + @"'axis'" + ",(" + sZAxisCoord[0] + "," + sZAxisCoord[1] + "," + sZAxisCoord[2] + "));");
 
                 UnitVector UnitVectorX = oListMCS[0].XAxis.Line.Direction;
                 string[] sXAxisCoord = new string[3];
@@ -389,6 +393,7 @@ namespace ShellPart
                 lLine++;
                 lL000[2] = lLine;
                 sW.WriteLine("#" + lLine.ToString() + "=DIRECTION(" + @"'refdir'" + ",(" + sXAxisCoord[0] + "," + sXAxisCoord[1] + "," + sXAxisCoord[2] + "));");
+                _sListLines.Add("=DIRECTION(" + @"'refdir'" + ",(" + sXAxisCoord[0] + "," + sXAxisCoord[1] + "," + sXAxisCoord[2] + "));");
 
                 // AXIS2_PLACEMENT_3D                                                   // Line 4
                 lLine++;

@@ -77,6 +77,8 @@ namespace InventorHost
         {
             foreach (var d in ReferencedDocuments()) if (d.Dirty && d.FilePath != null) d.Save();
             if (FilePath == null) return;
+            string ext = Path.GetExtension(FilePath).ToLowerInvariant();
+            if (ext != ".ipt" && ext != ".iam") return;   // a document read from a foreign file (e.g. .stp) is not written back
             ModelFile.Save(this, FilePath);
             Dirty = false;
         }
@@ -189,7 +191,7 @@ namespace InventorHost
                 ImportForeign(fs, ref imported);
                 if (imported == null) throw new NotSupportedException("Dateiformat kann nicht geöffnet werden: " + FullDocumentName);
                 imported.Owner = this;
-                imported.FilePath = null;
+                imported.FilePath = fs;            // FullFileName is the foreign file; Save leaves such a file alone
                 imported.DefaultName = Path.GetFileName(fs);
                 imported.Dirty = false;
                 imported.Held = true;

@@ -4,7 +4,7 @@
 // blanks, quotes or backslashes is written in double quotes ("Zwei Wörter", \" \\ and \n inside). Lines starting with #
 // are comments. Numbers use a decimal point; lengths are centimetres, angles radians; booleans are 1 or 0. Matrices are
 // 16 numbers, row by row (p' = M·p, translation in the 4th column). Records of a kind without a reader are kept and
-// written back unchanged (the feature records are such until the features part reads them).
+// written back unchanged.
 //
 //   type part|assembly                       first record; without it the extension decides (.iam assembly)
 //   displayname <text>                       display name set by the add-in
@@ -37,8 +37,8 @@
 //   occurrence <file> <16 numbers> <visible> <suppressed> <name>   file relative to the assembly's folder
 //   subvisible <path> <visible>              visibility of an occurrence of a sub-assembly as seen in this one;
 //                                            path = occurrence names from the top, joined by / (Baugruppe:1/Welle:1)
-// Reserved for the features part: feature <kind> ... (iFeatures, feature counts); it adds its readers and writers
-// in the partial method Extend, or finds these records in the document's ExtraRecords.
+// The features part adds the records feature, ifeature and derived (described in FeaturesFile.cs) in the partial
+// method Extend.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
