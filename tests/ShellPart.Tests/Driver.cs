@@ -50,9 +50,11 @@ namespace ShellPart.Tests
                     Environment.CurrentDirectory = Repo;
                     Messages.Clear(); steps.Clear(); Answer = DialogResult.OK;
                     timer.Tick += (s, e) => Tick();
-                    timer.Start();
                     app = Program.Start(model);
                     app.MainWindow.Show();
+                    // Mono runs a timer only on a thread with a message queue (made with its first window); one
+                    // started before waits for a later window activation, which a run without dialogs never has.
+                    timer.Start();
                     body(app);
                 }
                 catch (Exception e) { error = e; }
