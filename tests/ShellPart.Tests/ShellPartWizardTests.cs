@@ -678,7 +678,6 @@ namespace ShellPart.Tests
                     {
                         var open = Driver.Open<Form>().FirstOrDefault(f => f.Modal && f.GetType().FullName.Contains("Dialog"));
                         if (open == null) return false;
-                        File.WriteAllText("/tmp/f/dlg.txt", open.GetType().FullName);
                         dialog.SelectedPath = chosen;
                         open.DialogResult = DialogResult.OK;
                         return true;
