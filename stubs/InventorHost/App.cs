@@ -20,7 +20,7 @@ namespace InventorHost
         public HostApplication()
         {
             Current = this;
-            Documents.ActiveChanged += d => { if (d != null) ApplicationEvents.FireActivate((Inventor._Document)d); };
+            Documents.ActiveChanged += d => { if (MainWindow != null) MainWindow.UpdateButtons(); if (d != null) ApplicationEvents.FireActivate((Inventor._Document)d); };
             Documents.Closed += (d, name) => ApplicationEvents.FireTerminate((Inventor._Document)d, name);
             Type server = Type.GetType(AddInTypeName, true);
             var guid = (GuidAttribute)Attribute.GetCustomAttribute(server, typeof(GuidAttribute));
@@ -252,7 +252,7 @@ namespace InventorHost
             {
                 string name = Index.ToString();
                 HostRibbon r;
-                if (!ribbons.TryGetValue(name, out r)) ribbons[name] = r = new HostRibbon { Name = name };
+                if (!ribbons.TryGetValue(name, out r)) ribbons[name] = r = new HostRibbon(name);
                 return r;
             }
         }
@@ -261,19 +261,22 @@ namespace InventorHost
     public class HostRibbon : Inventor.Ribbon
     {
         public string Name;
-        public Inventor.RibbonTabs RibbonTabs { get; } = new HostRibbonTabs();
+        public HostRibbon(string name) { Name = name; RibbonTabs = new HostRibbonTabs(name); }
+        public Inventor.RibbonTabs RibbonTabs { get; }
     }
 
     public class HostRibbonTabs : Inventor.RibbonTabs
     {
         readonly Dictionary<string, HostRibbonTab> tabs = new Dictionary<string, HostRibbonTab>();
+        readonly string ribbon;
+        public HostRibbonTabs(string ribbon) { this.ribbon = ribbon; }
         public Inventor.RibbonTab this[object Index]
         {
             get
             {
                 string name = Index.ToString();
                 HostRibbonTab t;
-                if (!tabs.TryGetValue(name, out t)) tabs[name] = t = new HostRibbonTab { Name = name };
+                if (!tabs.TryGetValue(name, out t)) tabs[name] = t = new HostRibbonTab { Name = name, RibbonPanels = new HostRibbonPanels { Ribbon = ribbon } };
                 return t;
             }
         }
@@ -282,14 +285,15 @@ namespace InventorHost
     public class HostRibbonTab : Inventor.RibbonTab
     {
         public string Name;
-        public Inventor.RibbonPanels RibbonPanels { get; } = new HostRibbonPanels();
+        public Inventor.RibbonPanels RibbonPanels { get; set; }
     }
 
     public class HostRibbonPanels : Inventor.RibbonPanels
     {
+        public string Ribbon;
         public Inventor.RibbonPanel Add(string DisplayName, string InternalName, string ClientId, string TargetPanelInternalName, bool InsertBeforeTargetPanel)
         {
-            var panel = new HostRibbonPanel { DisplayName = DisplayName, InternalName = InternalName };
+            var panel = new HostRibbonPanel { DisplayName = DisplayName, InternalName = InternalName, Ribbon = Ribbon };
             HostApplication.Current.UserInterfaceManager.Panels.Add(panel);
             HostUserInterfaceManager.Changed();
             return panel;
@@ -298,7 +302,7 @@ namespace InventorHost
 
     public class HostRibbonPanel : Inventor.RibbonPanel
     {
-        public string DisplayName, InternalName;
+        public string DisplayName, InternalName, Ribbon;  // Ribbon: the ribbon it is on ("Assembly", "Part", "ZeroDoc")
         public HostCommandControls CommandControls { get; } = new HostCommandControls();
         Inventor.CommandControls Inventor.RibbonPanel.CommandControls { get { return CommandControls; } }
         public void Delete()

@@ -1,5 +1,6 @@
 // Part of the plain stand-in for the CAD host: its one main window. It shows the add-in's ribbon buttons, a status
 // line and, while a pick runs, the list of entities the pick may choose with a "Fertig" button.
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -46,15 +47,25 @@ namespace InventorHost
             foreach (var panel in app.UserInterfaceManager.Panels)
                 foreach (var def in panel.CommandControls.Buttons)
                 {
-                    var b = new Button { Text = def.DisplayName, Enabled = def.Enabled, Tag = def, AutoSize = true };
+                    var b = new Button { Text = def.DisplayName, Tag = Tuple.Create(panel, def), AutoSize = true };
                     b.Click += (s, e) => def.Execute();
                     Ribbon.Controls.Add(b);
                 }
+            UpdateButtons();
         }
 
+        // Enables the buttons as their definitions say; shown are only the panels of the ribbon that matches the
+        // active document ("Assembly", "Part", or "ZeroDoc" while none is open), as the real host shows one ribbon.
         public void UpdateButtons()
         {
-            foreach (Button b in Ribbon.Controls) b.Enabled = ((HostButtonDefinition)b.Tag).Enabled;
+            var doc = app.Documents.Active as HostDocumentBase;
+            string ribbon = doc == null ? "ZeroDoc" : doc.IsAssembly ? "Assembly" : "Part";
+            foreach (Button b in Ribbon.Controls)
+            {
+                var on = (Tuple<HostRibbonPanel, HostButtonDefinition>)b.Tag;
+                b.Enabled = on.Item2.Enabled;
+                b.Visible = on.Item1.Ribbon == ribbon;
+            }
         }
 
         public void UpdateStatus()

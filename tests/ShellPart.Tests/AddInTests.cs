@@ -28,6 +28,23 @@ namespace ShellPart.Tests
         }
 
         [Fact]
+        public void TheButtonsShowOnlyWhileAnAssemblyIsActive()
+        {
+            string model = Driver.CopyModel();
+            Driver.Run(model, app =>
+            {
+                Func<bool[]> shown = () => app.MainWindow.Ribbon.Controls.OfType<Button>().Select(b => b.Visible).ToArray();
+                Assert.Equal(new[] { true, true }, shown());
+                var part = app.Documents.Open(Path.Combine(Path.GetDirectoryName(model), "Kern.ipt"), true);
+                Assert.Equal(new[] { false, false }, shown());
+                app.Documents.CloseDocument((HostDocumentBase)part);
+                Assert.Equal(new[] { true, true }, shown());
+                app.Documents.CloseAll(false);
+                Assert.Equal(new[] { false, false }, shown());
+            });
+        }
+
+        [Fact]
         public void ShellPartOpensItsWizardAndSwitchesTheOtherAddInsOffWhileOpen()
         {
             Driver.Run(Driver.CopyModel(), app =>
