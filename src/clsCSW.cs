@@ -681,7 +681,7 @@ namespace ShellPart
 
                 // Unlike the part path, this copies every ENDSEC. Only the END line triggers the
                 // insert, so the entries are written after the DATA section's own ENDSEC, and
-                // another ENDSEC is then written.
+                // another ENDSEC is then written; writeUCSinfo_2 drops the first one.
                 if (sInput != "END-" + sCheck)                      // Alle Lines außer END-ISO....
                 {
                     if (bCheck)
@@ -754,9 +754,10 @@ namespace ShellPart
             {
                 string sInput = sRd.ReadLine();                     // Ausgabe Originaldatei
 
-                // An ENDSEC followed by a line containing "UCS_SCHEMA" marks where placement
-                // collection starts. Both the ENDSEC and the line after it are handled as a pair,
-                // which is why the next line is read here.
+                // An ENDSEC followed by the first COORDINATE_SYSTEM_PARENT line (the entries
+                // _writeAssy wrote after DATA) marks where placement collection starts. Both the
+                // ENDSEC and the line after it are handled as a pair, which is why the next line is
+                // read here.
                 if (!sInput.StartsWith("ENDSEC"))
                 {
                     sW.WriteLine(sInput);
@@ -780,11 +781,12 @@ namespace ShellPart
                 {
                     string s02 = sRd.ReadLine();                    // Rest der Zeile einlesen
 
-                    if (s02.Contains("UCS_SCHEMA"))
+                    if (s02.Contains("COORDINATE_SYSTEM_PARENT"))
                     {
-                        bPartWithCsw = true;                        // mindestens eine Kontur mit CSW vorhanden -> schneidet wenn erstes Vorkommen "UCS_SCHEMA"
-                        // The ENDSEC before the UCS_SCHEMA line is dropped, and only the schema
-                        // line is kept.
+                        bPartWithCsw = true;                        // mindestens eine Kontur mit CSW vorhanden -> schneidet wenn erstes Vorkommen "COORDINATE_SYSTEM_PARENT"
+                        iPartNumber++;                              // this line starts part 1
+                        // The ENDSEC before the first COORDINATE_SYSTEM_PARENT line is dropped, so
+                        // the entries stand inside DATA; that line is kept.
                         sW.WriteLine(s02);
                     }
 

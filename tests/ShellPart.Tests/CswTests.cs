@@ -75,9 +75,10 @@ namespace ShellPart.Tests
                 var lines = File.ReadAllLines(Path.Combine(dir, "Baugruppe_DIN4003.stp"));
                 Assert.False(File.Exists(tmp));
                 Assert.Contains("FILE_NAME('Baugruppe');", lines);
-                Assert.Contains("#1=PRODUCT('Teil','Teil','',(#2));", lines);
-                var expected = new[] { "#21=COORDINATE_SYSTEM_PARENT:'Teil';" }.Concat(Placements(22)).Concat(new[] { "ENDSEC;", "END-ISO-10303-21;" });
-                Assert.Equal(expected, lines.SkipWhile(l => !l.StartsWith("#21=")));
+                // inside DATA, listed on the part's shape line
+                var expected = new[] { "#1=PRODUCT('Teil','Teil','',(#2));", "#20=ADVANCED_BREP_SHAPE_REPRESENTATION('Teil',(#5,#25,#29,#33),#3);",
+                    "#21=COORDINATE_SYSTEM_PARENT:'Teil';" }.Concat(Placements(22)).Concat(new[] { "ENDSEC;", "END-ISO-10303-21;" });
+                Assert.Equal(expected, lines.SkipWhile(l => l != "DATA;").Skip(1));
             });
         }
     }

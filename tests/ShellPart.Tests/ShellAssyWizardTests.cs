@@ -553,6 +553,11 @@ namespace ShellPart.Tests
                     Assert.Equal("#=COORDINATE_SYSTEM_PARENT:'OBREREN_SP-1000_1';|" + string.Join("|", Placements("0,0,0"))
                         + "|#=COORDINATE_SYSTEM_PARENT:'OBREREN_SP-1000_2';|" + string.Join("|", Placements("0,0,-10")) + "|ENDSEC;|END-ISO-10303-21;",
                         Unnumbered(dinStep.SkipWhile(l => !l.Contains("=COORDINATE_SYSTEM_PARENT:"))));
+                    // they stand inside DATA, and each part's shape line lists its PCS and MCS (4 entities each)
+                    Assert.Single(dinStep.SkipWhile(l => l != "DATA;"), l => l == "ENDSEC;");
+                    int k = int.Parse(dinStep.First(l => l.Contains("=COORDINATE_SYSTEM_PARENT:")).Split('=')[0].Substring(1));
+                    Assert.Equal(new[] { $",#{k + 4},#{k + 8}", $",#{k + 13},#{k + 17}" }, dinStep.Where(l => l.Contains("=ADVANCED_BREP_SHAPE_REPRESENTATION("))
+                        .Select(l => System.Text.RegularExpressions.Regex.Match(l, @"\(#[0-9]+(.*)\),#[0-9]+\);").Groups[1].Value));
 
                     // OBREREN: the parts turned half round about -Y, the assembly's STEP and SAT, each part's STEP and OBJ
                     var turned = (HostAssemblyDocument)new HostDocuments().Load(p + "OBREREN.iam");
