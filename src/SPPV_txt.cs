@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 
 namespace ShellPart
@@ -61,9 +62,8 @@ namespace ShellPart
             int x;
             byte[] bytes;
 
-            // Throws IndexOutOfRange when fewer than two non-comment lines remain, because both
-            // header lines are read without a length check.
-            if (lines[0] == "SPP" && lines[1] == "0")
+            // Fewer than two non-comment lines count as a wrong header.
+            if (lines.Length >= 2 && lines[0] == "SPP" && lines[1] == "0")
             {
                // The header string is "SPP0", but only its first three characters are written, so
                // the binary stream starts with 'S','P','P' and the version digit is dropped.
@@ -256,11 +256,10 @@ namespace ShellPart
          if (values.Length >= 3)
             try
             {
-               // float.Parse uses the current culture, so a comma-decimal locale reads "1.5"
-               // differently or fails.
-               v.x = float.Parse(values[0])*scaleFactor;
-               v.y = float.Parse(values[1])*scaleFactor;
-               v.z = float.Parse(values[2])*scaleFactor;
+               // The file always uses a decimal point, whatever the current culture.
+               v.x = float.Parse(values[0], CultureInfo.InvariantCulture)*scaleFactor;
+               v.y = float.Parse(values[1], CultureInfo.InvariantCulture)*scaleFactor;
+               v.z = float.Parse(values[2], CultureInfo.InvariantCulture)*scaleFactor;
             }
             catch (Exception e)
             {
@@ -283,10 +282,10 @@ namespace ShellPart
          if (values.Length >= 4)
             try
             {
-               v.x = float.Parse(values[0]);
-               v.y = float.Parse(values[1]);
-               v.z = float.Parse(values[2]);
-               v.w = float.Parse(values[3]);
+               v.x = float.Parse(values[0], CultureInfo.InvariantCulture);
+               v.y = float.Parse(values[1], CultureInfo.InvariantCulture);
+               v.z = float.Parse(values[2], CultureInfo.InvariantCulture);
+               v.w = float.Parse(values[3], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {
@@ -309,10 +308,10 @@ namespace ShellPart
          if (values.Length >= 4)
             try
             {
-               v.x = float.Parse(values[0]);
-               v.y = float.Parse(values[1]);
-               v.z = float.Parse(values[2]);
-               v.w = float.Parse(values[3]);
+               v.x = float.Parse(values[0], CultureInfo.InvariantCulture);
+               v.y = float.Parse(values[1], CultureInfo.InvariantCulture);
+               v.z = float.Parse(values[2], CultureInfo.InvariantCulture);
+               v.w = float.Parse(values[3], CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {

@@ -184,9 +184,12 @@ namespace ShellPart
                 {
                     Debug.Print(sInput);                                // Zeile ob ADVANCED_BREP_SHAPE_REPRESENTATION
                     // Splitting on commas puts the name in [0] and the start of the item list in
-                    // [1], for example "(#10" or "(#10)". Removing ")" lets the new numbers be
-                    // appended before the list is closed again.
+                    // [1], for example "(#10" or "(#10)". The fields up to the one that closes the
+                    // list are joined into [1] again, for example "(#10,#11)". Removing ")" lets
+                    // the new numbers be appended before the list is closed again.
                     string[] sLineInfo = sInput.Split(Convert.ToChar(","));
+                    int iEnd = 1;
+                    while (!sLineInfo[iEnd].Contains(")")) sLineInfo[1] = sLineInfo[1] + "," + sLineInfo[++iEnd];
                     Debug.Print(sLineInfo[1]);
 
                     string sLine = (sLineInfo[1].Replace(")", ""));
@@ -202,10 +205,9 @@ namespace ShellPart
 
                     string sLines = sLineInfo[0] + "," + sLine;
 
-                    // The remaining fields are joined back with commas, so the context reference
-                    // after the item list is kept as it was. This works only if the item list had
-                    // a single entry in field [1].
-                    for (int i = 2; i < sLineInfo.Length; i++)
+                    // The fields after the item list are joined back with commas, so the context
+                    // reference is kept as it was.
+                    for (int i = iEnd + 1; i < sLineInfo.Length; i++)
                     {
                         sLines = sLines + "," + sLineInfo[i];
                     }
@@ -410,31 +412,31 @@ namespace ShellPart
                 // Alle MCS mit gleicher Z-ACHSE und einem Abstand < 0.01 mm = 1 CWS
                 int CWS = 0;
                 int iSuf = 0;
+                // bDone marks the systems already written, so every system is written once; the
+                // UCS visibility in the document is left as it is.
+                bool[] bDone = new bool[oListMCS.Count];
                 for (int i = 0; i < oListMCS.Count; i++)
                 {
-                    // Visible is used as a "not yet grouped" flag. Writing a system hides it in
-                    // the model, so every system is written at most once, and the UCS visibility
-                    // in the document is changed as a side effect.
-                    if (oListMCS[i].Visible == true)            // nur noch für MCS die auf visible = true stehen
+                    if (!bDone[i])            // nur noch für MCS die noch nicht geschrieben sind
                     {
                         CWS = CWS + 1;
                         iSuf = 1;
 
                         writeCWS(lLine, CWS, iSuf, oListMCS[i], "MCS");
-                        oListMCS[i].Visible = false;
+                        bDone[i] = true;
                         // writeCWS always takes four entity numbers, so the counter moves on by 4
                         // after each call.
                         lLine = lLine + 4;
 
                         UserCoordinateSystem oUCS = oListMCS[i];
 
-                        // k starts at i, but entry i is already hidden, so only later systems are
+                        // k starts at i, but entry i is already written, so only later systems are
                         // checked. A later system joins the group if its Z axis is within 0.01 rad
                         // of the first system's Z axis and its origin lies within 0.001 cm of that
                         // system's XY plane, that is, it is coplanar.
                         for (int k = i; k < oListMCS.Count; k++)
                         {
-                            if (oListMCS[k].Visible == true)
+                            if (!bDone[k])
                             {
                                 // AngleTo returns radians, so 0.01 is about 0.57 degrees.
                                 if (oUCS.ZAxis.Line.Direction.AngleTo(oListMCS[k].ZAxis.Line.Direction) < 0.01)
@@ -456,7 +458,7 @@ namespace ShellPart
                                             writeCWS(lLine, CWS, iSuf, oListMCS[k], "MCS");
                                             lLine = lLine + 4;
 
-                                            oListMCS[k].Visible = false;
+                                            bDone[k] = true;
                                         }
                                     }
                                     catch
@@ -536,23 +538,24 @@ namespace ShellPart
                 // Alle MCS mit gleicher Z-ACHSE und einem Abstand < 0.01 mm = 1 CWS
                 int CWS = 0;
                 int iSuf = 0;
+                bool[] bDone = new bool[oListMCS.Count];
 
                 for (int i = 0; i < oListMCS.Count; i++)
                 {
-                    if (oListMCS[i].Visible == true)            // nur noch für MCS die auf visible = true stehen
+                    if (!bDone[i])            // nur noch für MCS die noch nicht geschrieben sind
                     {
                         CWS = CWS + 1;
                         iSuf = 1;
 
                         writeCWS(lLine, CWS, iSuf, oListMCS[i], sUcsName);
-                        oListMCS[i].Visible = false;
+                        bDone[i] = true;
                         lLine = lLine + 4;
 
                         UserCoordinateSystem oUCS = oListMCS[i];
 
                         for (int k = i; k < oListMCS.Count; k++)
                         {
-                            if (oListMCS[k].Visible == true)
+                            if (!bDone[k])
                             {
                                 if (oUCS.ZAxis.Line.Direction.AngleTo(oListMCS[k].ZAxis.Line.Direction) < 0.01)
                                 {
@@ -571,7 +574,7 @@ namespace ShellPart
                                             writeCWS(lLine, CWS, iSuf, oListMCS[k], sUcsName);
                                             lLine = lLine + 4;
 
-                                            oListMCS[k].Visible = false;
+                                            bDone[k] = true;
                                         }
                                     }
                                     catch
@@ -829,6 +832,9 @@ namespace ShellPart
                     iLineCount++;
                     Debug.Print(sInput);                                // Zeile ob ADVANCED_BREP_SHAPE_REPRESENTATION
                     string[] sLineInfo = sInput.Split(Convert.ToChar(","));
+                    // As in writeUCSinfo, the item list may span several fields.
+                    int iEnd = 1;
+                    while (!sLineInfo[iEnd].Contains(")")) sLineInfo[1] = sLineInfo[1] + "," + sLineInfo[++iEnd];
 
                     string sLine = (sLineInfo[1].Replace(")", ""));
 
@@ -843,7 +849,7 @@ namespace ShellPart
 
                     string sLines = sLineInfo[0] + "," + sLine;
 
-                    for (int i = 2; i < sLineInfo.Length; i++)
+                    for (int i = iEnd + 1; i < sLineInfo.Length; i++)
                     {
                         sLines = sLines + "," + sLineInfo[i];
                     }

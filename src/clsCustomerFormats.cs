@@ -140,6 +140,7 @@ namespace ShellPart
             { }
             oAD.Close(true);
             oAD = null;
+            _oApp.SilentOperation = false;
         }
         #endregion
         #region Create OBREREN-Parts
@@ -215,16 +216,16 @@ namespace ShellPart
             sListZipNamesOBJ.Add(sPath + _sCustName + "_" + _sAIMD + "_" + iNum.ToString() + "_OBREREN.mtl");
 
             // The list is replaced here, so the two entries added just above are discarded; the
-            // zip takes every .obj and .mtl currently in the folder.
+            // zip takes this part's .obj and .mtl found in the folder.
             sListZipNamesOBJ = new List<string>();
             DirectoryInfo dInfo = new DirectoryInfo(sPath);
             foreach (FileInfo fInfo in dInfo.GetFiles())
             {
-                if (fInfo.Name.EndsWith(".obj") || fInfo.Name.EndsWith(".mtl"))
+                if (fInfo.Name.StartsWith(_sCustName + "_" + _sAIMD + "_" + iNum.ToString() + "_OBREREN.") && (fInfo.Name.EndsWith(".obj") || fInfo.Name.EndsWith(".mtl")))
                     sListZipNamesOBJ.Add(fInfo.FullName);
             }
-            // The archive name has no part number, so each part overwrites the same zip, and the
-            // source OBJ/MTL files are deleted after zipping.
+            // The archive name has no part number, so every part adds its files to the same zip,
+            // and the source OBJ/MTL files are deleted after zipping.
             createMultiZIPOBJ(sPath + _sCustName + "_" + _sAIMD + "_OBREREN.obj");
 
             oPD.Close(true);
@@ -236,10 +237,13 @@ namespace ShellPart
         /// </summary>
         private void createMultiZIPOBJ(string sFileName)
         {
-            ZipFile ZipStep = new ZipFile(sFileName + ".zip");
-            for (int i = 0; i < sListZipNamesOBJ.Count; i++)
-                ZipStep.AddFile(sListZipNamesOBJ[i], "");
-            ZipStep.Save();
+            // An existing archive is read; UpdateFile replaces an entry of an earlier run.
+            using (ZipFile ZipStep = new ZipFile(sFileName + ".zip"))
+            {
+                for (int i = 0; i < sListZipNamesOBJ.Count; i++)
+                    ZipStep.UpdateFile(sListZipNamesOBJ[i], "");
+                ZipStep.Save();
+            }
             for (int i = 0; i < sListZipNamesOBJ.Count; i++)
                 System.IO.File.Delete(sListZipNamesOBJ[i]);
         }
@@ -293,18 +297,24 @@ namespace ShellPart
         /// </summary>
         private void createZips(string sFileName)
         {
-            ZipFile ZipStep = new ZipFile(sFileName + ".zip");
-            
-            ZipStep.AddFile(sFileName, "");         
-            ZipStep.Save();
+            // An archive of an earlier run is removed, so the new one is made fresh.
+            System.IO.File.Delete(sFileName + ".zip");
+            using (ZipFile ZipStep = new ZipFile(sFileName + ".zip"))
+            {
+                ZipStep.AddFile(sFileName, "");         
+                ZipStep.Save();
+            }
         }
 
         private void createMultiZIP(string sFileName)
         {
-            ZipFile ZipStep = new ZipFile(sFileName + ".zip");
-            for (int i = 0; i < sListSTEP.Count; i++)
-                ZipStep.AddFile(sListSTEP[i], "");
-            ZipStep.Save();
+            System.IO.File.Delete(sFileName + ".zip");
+            using (ZipFile ZipStep = new ZipFile(sFileName + ".zip"))
+            {
+                for (int i = 0; i < sListSTEP.Count; i++)
+                    ZipStep.AddFile(sListSTEP[i], "");
+                ZipStep.Save();
+            }
         }
         #endregion
     }

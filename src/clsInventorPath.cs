@@ -18,7 +18,7 @@ namespace ShellPart
         {
             string _sWorkSpacePath = "";
             string[] sHelp = oDoc.FullDocumentName.Split(Convert.ToChar("\\"));
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < 100 && i < sHelp.Length; i++)
             {
                 if (i == 0)
                     _sWorkSpacePath = sHelp[i] + "\\";

@@ -2,6 +2,7 @@ using Inventor;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -174,26 +175,31 @@ namespace ShellPart
             // The stream holds an "SPP" tag, the version, a root transform, one child transform,
             // then one or more meshes per colour.
             writeHeader(sAppPath + "000.3dtxt");
-
-            string sPart = _oDoc.DisplayName.Replace(".ipt", "");
-
-            System.Windows.Forms.Application.DoEvents();
-
-            writeChildHeader(sPart);
-            for (int i = 0; i < sListColors.Count; i++)
+            try
             {
-                System.Windows.Forms.Application.DoEvents();
+                string sPart = _oDoc.DisplayName.Replace(".ipt", "");
 
                 System.Windows.Forms.Application.DoEvents();
+
+                writeChildHeader(sPart);
+                for (int i = 0; i < sListColors.Count; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+
+                    System.Windows.Forms.Application.DoEvents();
        
-                writeChildMesh(sListColors[i]);
+                    writeChildMesh(sListColors[i]);
+                }
+                // The whole file is built in memory and written in one go; the file stream is
+                // closed in the finally, also when the tessellation throws.
+                sW.Flush();
+                Byte[] stuff = mstream.ToArray();
+                fileStream.Write(stuff, 0, stuff.Length);
             }
-            // The whole file is built in memory and written in one go; the file stream is only
-            // closed here.
-            sW.Flush();
-            Byte[] stuff = mstream.ToArray();
-            fileStream.Write(stuff, 0, stuff.Length);
-            fileStream.Close();
+            finally
+            {
+                fileStream.Close();
+            }
             mstream.Close();
             sW = null;
         }
@@ -378,7 +384,7 @@ namespace ShellPart
             for (int i = 0; i < dListVertexCoords.Count;i++)
             {
                 double[] dCoords = dListVertexCoords[i];
-                sW.WriteLine(dCoords[0].ToString() + " " + dCoords[1].ToString() + " " + dCoords[2].ToString());
+                sW.WriteLine(dCoords[0].ToString(CultureInfo.InvariantCulture) + " " + dCoords[1].ToString(CultureInfo.InvariantCulture) + " " + dCoords[2].ToString(CultureInfo.InvariantCulture));
             }
 
             sW.WriteLine("// INDICES FOR TRINAGLES INVERTED");
@@ -396,7 +402,7 @@ namespace ShellPart
             double R = Convert.ToDouble(sHelp[0]) / 255;
             double G = Convert.ToDouble(sHelp[1]) / 255;
             double B = Convert.ToDouble(sHelp[2]) / 255;
-            sW.WriteLine(R.ToString() + " " + G.ToString() + " " + B.ToString() + " 1");
+            sW.WriteLine(R.ToString(CultureInfo.InvariantCulture) + " " + G.ToString(CultureInfo.InvariantCulture) + " " + B.ToString(CultureInfo.InvariantCulture) + " 1");
 
             iNumVertices = 0;
             this.iNumTriangles = 0;
@@ -564,8 +570,8 @@ namespace ShellPart
                 objectname = enc.GetString(strBytes);
             }
 
-            // Group and material share this name, so every mesh under one transform shares one
-            // material entry.
+            // Group and material share this name. SPPV_txt gives every mesh its own transform
+            // (Mesh1, Mesh2, ...), so each mesh, one a colour, gets its own material entry.
             objGroupName = parentname + "_" + objectname;
 
             Vector_3 xlate = new Vector_3(breader.ReadSingle(), breader.ReadSingle(), breader.ReadSingle());
@@ -589,7 +595,7 @@ namespace ShellPart
             for (int i = 0; i < nVerts; i++)
             {
                 vertList[i] = new Vector_3(breader.ReadSingle(), breader.ReadSingle(), breader.ReadSingle());
-                objData.Append("v " + (-vertList[i].x).ToString() + " " + vertList[i].y.ToString() + " " + vertList[i].z.ToString() + "\n");
+                objData.Append("v " + (-vertList[i].x).ToString(CultureInfo.InvariantCulture) + " " + vertList[i].y.ToString(CultureInfo.InvariantCulture) + " " + vertList[i].z.ToString(CultureInfo.InvariantCulture) + "\n");
             }
 
 
@@ -602,7 +608,7 @@ namespace ShellPart
                 for (int i = 0; i < nVerts; i++)
                 {
                     normList[i] = new Vector_3(breader.ReadSingle(), breader.ReadSingle(), breader.ReadSingle());
-                    objData.Append("vn " + (-normList[i].x).ToString() + " " + normList[i].y.ToString() + " " + normList[i].z.ToString() + "\n");
+                    objData.Append("vn " + (-normList[i].x).ToString(CultureInfo.InvariantCulture) + " " + normList[i].y.ToString(CultureInfo.InvariantCulture) + " " + normList[i].z.ToString(CultureInfo.InvariantCulture) + "\n");
                 }
             }
 
@@ -619,8 +625,10 @@ namespace ShellPart
                 objData.Append("f " + (triList[i * 3 + 2] + (1) + objOffset).ToString() + " " + (triList[i * 3 + 1] + (1) + objOffset).ToString() + " " + (triList[i * 3 + 0] + (1) + objOffset).ToString() + "\n");
             }
 
-            // The four floats after the faces are the colour with alpha; all four go into Kd.
-            string sTmp1 = breader.ReadSingle().ToString() + " " + breader.ReadSingle().ToString() + " " + breader.ReadSingle().ToString() + " " + breader.ReadSingle().ToString();
+            // The four floats after the faces are the colour with alpha; Kd takes the colour, the
+            // alpha is read past.
+            string sTmp1 = breader.ReadSingle().ToString(CultureInfo.InvariantCulture) + " " + breader.ReadSingle().ToString(CultureInfo.InvariantCulture) + " " + breader.ReadSingle().ToString(CultureInfo.InvariantCulture);
+            breader.ReadSingle();
             string sTmp2 = "0.2 0.2 0.2";
 
             // Advances the global vertex offset so the next mesh's faces point past this mesh's

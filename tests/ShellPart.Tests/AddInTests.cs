@@ -125,6 +125,8 @@ namespace ShellPart.Tests
                 Assert.Equal(host(Path.GetDirectoryName(Path.GetDirectoryName(model))), path._getWorkspace((Inventor.Document)app.ActiveDocument));
                 var doc = app.Documents.Open(other, false);
                 Assert.Equal(host(Path.GetDirectoryName(other)), path._getWorkspace((Inventor.Document)doc));
+                var unsaved = app.Documents.Add(Inventor.DocumentTypeEnum.kPartDocumentObject, "", false);   // no name yet
+                Assert.Equal("\\", path._getWorkspace((Inventor.Document)unsaved));
             });
         }
     }

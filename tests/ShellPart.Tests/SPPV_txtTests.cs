@@ -1,5 +1,8 @@
+using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace ShellPart.Tests
@@ -54,6 +57,22 @@ namespace ShellPart.Tests
             Assert.Null(buffer);
             Assert.False(SPPV_txt.Load(Path.Combine(Path.GetTempPath(), "fehlt.3dtxt"), 1f, new Vector_4(0, 0, 0, 1), out buffer));
             Assert.Null(buffer);
+            Assert.False(SPPV_txt.Load(Write("// nur ein Kommentar", "SPP"), 1f, new Vector_4(0, 0, 0, 1), out buffer));
+            Assert.Null(buffer);
+        }
+
+        [Fact]
+        public void NumbersKeepTheirDecimalPointUnderAGermanLocale()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                byte[] buffer;
+                Assert.True(SPPV_txt.Load(Write("SPP", "0", "t", "a", "b", "0.5 0 0", "0.25 0 0 1", "1 1 1"), 1f, new Vector_4(0, 0, 0, 1), out buffer));
+                Assert.Equal(new[] { 0.5f, 0.25f }, new[] { BitConverter.ToSingle(buffer, 18), BitConverter.ToSingle(buffer, 30) });
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
         }
     }
 }
