@@ -83,8 +83,8 @@ namespace ShellPart
         {
             if (iImg != null)
             {
-                frmPreview fPreview = new frmPreview(iImg);
-                fPreview.ShowDialog();
+                using (frmPreview fPreview = new frmPreview(iImg)) fPreview.ShowDialog();
+                iImg.Dispose();
             }
         }
 
@@ -517,8 +517,9 @@ namespace ShellPart
             if (bResult == System.Windows.Forms.DialogResult.No)
                 return;
 
-            // All open documents are closed without saving, so any work not yet saved on the
-            // current part is dropped before the renaming.
+            // The current part is saved if it was changed, as when another part is chosen, and
+            // then all open documents are closed before the renaming.
+            if (_oPt_Temp != null && _oPt_Temp.Dirty) _oPt_Temp.Save();
             _oApp.Documents.CloseAll(false);
 
             mySettings = new Properties.Settings();

@@ -146,8 +146,8 @@ namespace ShellPart
 		{
 			if (iImg != null)
 			{
-				frmPreview oFrmPreview = new frmPreview(iImg);
-				oFrmPreview.ShowDialog();
+				using (frmPreview oFrmPreview = new frmPreview(iImg)) oFrmPreview.ShowDialog();
+				iImg.Dispose();
 			}
 		}
 
@@ -312,7 +312,7 @@ namespace ShellPart
 			}
 			else
 			{
-				btnNewAssy.Enabled = true;
+				btnNewAssy.Enabled = false;
 				btnSelInstance.Enabled = true;
 				btnSaveTempAssy.Enabled = true;
 				btnAllVisivble.Enabled = true;
@@ -866,6 +866,7 @@ namespace ShellPart
 			// 
 			// cmbBaseColors
 			// 
+			this.cmbBaseColors.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cmbBaseColors.FormattingEnabled = true;
 			this.cmbBaseColors.Location = new System.Drawing.Point(105, 20);
 			this.cmbBaseColors.Name = "cmbBaseColors";

@@ -178,8 +178,8 @@ namespace ShellPart
         {
             if (iImg != null) 
             {
-                frmPreview preview = new frmPreview(iImg);
-                preview.ShowDialog();
+                using (frmPreview preview = new frmPreview(iImg)) preview.ShowDialog();
+                iImg.Dispose();
             }
         }
 
@@ -423,9 +423,8 @@ namespace ShellPart
                     for (int i = 1; i <= oSel.selectedObjects.Count; i++)
                     {
                         oFace = (Face)oSel.selectedObjects[i];
-                        // bR, bG and bB are set only when createAsset makes a new asset; if an
-                        // existing asset is reused they keep the values from the last colour that
-                        // was created.
+                        // createAsset sets bR, bG and bB to the chosen colour, also when it reuses
+                        // an existing asset.
                         oApperance = createAsset(oFace, cmbColors.SelectedIndex.ToString());
                         oFace.Appearance = oApperance;
                         craetColorAttribute(oFace, oApperance.DisplayName);
@@ -481,6 +480,10 @@ namespace ShellPart
                     break;
                 }
             }
+            string[] split = sListColors[cmbColors.SelectedIndex].Split(Convert.ToChar(";"));
+            bR = Convert.ToByte(split[1]);
+            bG = Convert.ToByte(split[2]);
+            bB = Convert.ToByte(split[3]);
             if (oA == null) 
             {
                 oA = oF.Appearance.Duplicate(oF.Appearance.Name.Replace("\n", "") + "__" + sName);
@@ -488,10 +491,6 @@ namespace ShellPart
                 //-- now change some values from the duplicated appearance --
                 TransientObjects oTransObjs = _oApp.TransientObjects;
                 ColorAssetValue oColor = (ColorAssetValue)oA["generic_diffuse"];
-                string[] split = sListColors[cmbColors.SelectedIndex].Split(Convert.ToChar(";"));
-                bR = Convert.ToByte(split[1]);
-                bG = Convert.ToByte(split[2]);
-                bB = Convert.ToByte(split[3]);
 
                 oColor.Value = oTransObjs.CreateColor(bR, bG, bB, 1.0);
             }
@@ -708,8 +707,8 @@ namespace ShellPart
                   
 
 
-                    // Database upload happens only for output type 1; any exception in one call
-                    // skips all the uploads after it with no message.
+                    // Database upload happens only for output type 1; an exception in one call skips
+                    // all the uploads after it and is shown.
                     if (_iOutputType == 1) //OBREREN Datav6
                     {
                         
@@ -731,7 +730,10 @@ namespace ShellPart
                         clsOBREREN.cEWSsolid.AddTemplateAssembly(sPathOut + "OBREREN_" + _sAIMD + "_OBREREN.iam.zip", sTheme);
                         clsOBREREN.cEWSsolid.AddTemplateAssembly4003(sPathOut + "OBREREN_" + _sAIMD + "_DIN4003.iam.zip", sTheme);
                         }
-                        catch { }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show("Die Dateien konnten nicht in der DB gespeichert werden\n\n" + ex.Message, "Error: DB", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
                     }  
             Cursor.Current = Cursors.Default;
         }
@@ -1016,7 +1018,9 @@ namespace ShellPart
         void createZips(string sFileName) 
         {
             // Each archive is named after the input file with ".zip" added, for example "A.stp"
-            // becomes "A.stp.zip". The files are stored without folder paths.
+            // becomes "A.stp.zip"; an archive from an earlier run is replaced. The files are stored
+            // without folder paths.
+            System.IO.File.Delete(sFileName + ".zip");
             ZipFile zip = new ZipFile(sFileName + ".zip");
             zip.AddFile(sFileName, "");
             zip.Save();
@@ -1027,6 +1031,7 @@ namespace ShellPart
             string sFind = "_OBREREN";
             if(bIsDIN) sFind = "_DIN4003";
 
+            System.IO.File.Delete(sOrgAssyName + ".zip");
             ZipFile zip = new ZipFile(sOrgAssyName + ".zip");
             zip.AddFile(sOrgAssyName, "");
             for (int i = 0; i < sListZipNamesParts.Count; i++) zip.AddFile(sListZipNamesParts[i].Replace("_DIN4003", sFind), "");
@@ -1035,6 +1040,7 @@ namespace ShellPart
 
         void createMultiZIP(string sFileName) 
         {
+            System.IO.File.Delete(sFileName + ".zip");
             ZipFile zip = new ZipFile(sFileName + ".zip");
             for (int i = 0; i < sListZipNames.Count; i++) zip.AddFile(sListZipNames[i], "");
             zip.Save();
@@ -1042,6 +1048,7 @@ namespace ShellPart
 
         void createMultiZIPOBJ(string sFileName)
         {
+            System.IO.File.Delete(sFileName + ".zip");
             ZipFile zip = new ZipFile(sFileName + ".zip");
             for (int i = 0; i < sListZipNamesOBJ.Count; i++) zip.AddFile(sListZipNamesOBJ[i], "");
             zip.Save();

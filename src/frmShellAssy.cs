@@ -168,8 +168,8 @@ namespace ShellPart {
                 // the step.
                 Image bmpPreview = clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.SHELL_START);
                 if (bmpPreview != null) {
-                    frmPreview fPrev = new frmPreview(bmpPreview);
-                    fPrev.ShowDialog();
+                    using (frmPreview fPrev = new frmPreview(bmpPreview)) fPrev.ShowDialog();
+                    bmpPreview.Dispose();
                 }
             } catch { }
             // Catalog keeps the default of 1; release model uses 3. The same value is passed to
@@ -187,8 +187,8 @@ namespace ShellPart {
             try {
                 Image bmpPreview = clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.SHELL_ASSY);
                 if (bmpPreview != null) {
-                    frmPreview fPrev = new frmPreview(bmpPreview);
-                    fPrev.ShowDialog();
+                    using (frmPreview fPrev = new frmPreview(bmpPreview)) fPrev.ShowDialog();
+                    bmpPreview.Dispose();
                 }
             } catch { }
 
@@ -203,8 +203,8 @@ namespace ShellPart {
             try {
                 Image bmpPreview = clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.SHELL_SIMPLIFY);
                 if (bmpPreview != null) {
-                    frmPreview fPrev = new frmPreview(bmpPreview);
-                    fPrev.ShowDialog();
+                    using (frmPreview fPrev = new frmPreview(bmpPreview)) fPrev.ShowDialog();
+                    bmpPreview.Dispose();
                 }
             } catch { }
 
@@ -219,8 +219,8 @@ namespace ShellPart {
             try {
                 Image bmpPreview = clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.STAGING_ASSY);
                 if (bmpPreview != null) {
-                    frmPreview fPrev = new frmPreview(bmpPreview);
-                    fPrev.ShowDialog();
+                    using (frmPreview fPrev = new frmPreview(bmpPreview)) fPrev.ShowDialog();
+                    bmpPreview.Dispose();
                 }
             } catch { }
 

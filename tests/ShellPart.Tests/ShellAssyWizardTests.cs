@@ -268,6 +268,7 @@ namespace ShellPart.Tests
                 Assert.Equal(new[] { "Platte.ipt", "Kern.ipt" }, helper.Def.Occ.Items.Select(o => Path.GetFileName(o.ReferencedDoc.FilePath)));
                 show.PerformClick();
                 Assert.Same(source, app.Documents.Active);
+                Driver.Click(st, "btnNewAssy");                    // no second helper while this one is not saved
 
                 Driver.Click(st, "btnSaveTempAssy");
                 string dir = Out(model);
@@ -329,7 +330,10 @@ namespace ShellPart.Tests
                 Driver.Click(st, "btnLoop");
                 Assert.Equal("L = 80", label.Text);
 
-                Driver.Find<ComboBox>(st, "cmbBaseColors").SelectedItem = "Schwarz";
+                var colours = Driver.Find<ComboBox>(st, "cmbBaseColors");
+                colours.SelectedItem = "Schwarz";
+                colours.Text = "Lila";                        // typed over the choice: no colour of the list
+                Assert.Equal("Schwarz", colours.Text);       // the box shows the colour that is kept
                 Driver.Click(st, "btnNewAssy");
                 Driver.Click(st, "btnAllVisivble");
                 Driver.Click(st, "btnSaveTempAssy");
@@ -430,6 +434,9 @@ namespace ShellPart.Tests
                 var wizard = Start(app);
                 var simp = ToSimplify(app, wizard, "Weiß");
                 Choose(simp, Part(2));
+                PickNext(app, o => PlanarFace(o, 1));         // a thickening of the part shown, not saved before Weiter
+                EscapeNext(app);
+                Driver.Click(simp, "btnSelectThick");
                 Driver.Answer = DialogResult.No;
                 Driver.Click(simp, "btnNext");
                 Assert.True(simp.Visible);
@@ -438,6 +445,7 @@ namespace ShellPart.Tests
 
                 string dir = Out(model);
                 Assert.Equal(new[] { Part(1, "DIN4003"), Part(1), Part(2, "DIN4003"), Part(2) }, Files(dir, "*.ipt"));
+                Assert.Equal("thicken", Read(Path.Combine(dir, Part(2, "DIN4003"))).Def.FeatureList.All.Single().Kind);
                 foreach (int n in new[] { 1, 2 })
                 {
                     var din = Read(Path.Combine(dir, Part(n, "DIN4003")));
@@ -523,6 +531,9 @@ namespace ShellPart.Tests
                     var csw = ToCswAssy(app, wizard);
                     Choose(csw, Part(2, "DIN4003"));
                     SetUcs(app, csw);                                   // the shaft part's MCS at (0, 0, -1) cm
+                    foreach (string z in new[] { "DIN4003_PARTS.stp", "DIN4003.iam", "DIN4003.stp", "OBREREN.iam", "OBREREN.stp", "OBREREN.sat", "OBREREN_PARTS.stp", "OBREREN.obj" })
+                        using (var old = ZipFile.Open(Path.Combine(dir, "OBREREN_SP-1000_" + z + ".zip"), ZipArchiveMode.Create))   // zips of an earlier run
+                            foreach (string entry in new[] { "OBREREN_SP-1000_" + z, "alt.txt" }) old.CreateEntry(entry);
                     Driver.Answer = DialogResult.Yes;
                     Driver.Click(csw, "btnSave");
 
