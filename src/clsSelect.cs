@@ -136,13 +136,16 @@ namespace ShellPart
         private void SelectEvents_OnUnSelect(Inventor.ObjectsEnumerator UnSelectedEntities, Inventor.SelectionDeviceEnum selectionDevice,
                                            Inventor.Point PointMmodelPosition, Inventor.Point2d viewPosition, Inventor.View view)
         {
-            try
+            for (int i = 1; i <= UnSelectedEntities.Count; i++)
             {
-                // The empty catch ignores removal of an object that is not in the collection.
-                _selectedObjects.RemoveByObject(UnSelectedEntities[1]);
-            }
-            catch
-            {
+                try
+                {
+                    // The empty catch ignores removal of an object that is not in the collection.
+                    _selectedObjects.RemoveByObject(UnSelectedEntities[i]);
+                }
+                catch
+                {
+                }
             }
         }
 

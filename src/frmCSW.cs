@@ -99,15 +99,15 @@ namespace ShellPart
             this.Top = _oApp.ActiveView.Top;
             this.Left = _oApp.ActiveView.Left - 100;
 
-            // If any of the helper text files is missing the form closes before settings are
-            // loaded.
+            // The settings are loaded first, so a close because a helper text file is missing saves
+            // them back unchanged.
+            LoadUserSettings();
             if (!getDirectories())
             {
                 this.Close();
             }
             else
             {
-                LoadUserSettings();
                 getPartners();
                 if (_iOutputType == 1)
                 {
@@ -236,6 +236,7 @@ namespace ShellPart
                     // Lines starting with # are comments; as above, a blank line ends the list.
                     if (!sLine.StartsWith("#")) sListPartners.Add(sLine);
                 }
+                SR.Close();
             }
         }
 
@@ -384,8 +385,7 @@ namespace ShellPart
             // appearance up by that string.
             AttributeSet oAS = oF.AttributeSets.Add("EWS_ColorOverride",false);
             oAS.Add("ColorName",ValueTypeEnum.kStringType,sColName);
-            // bR, bG and bB hold whatever colour was parsed last, either by the base-colour choice
-            // or by creating a new face asset.
+            // bR, bG and bB hold the colour parsed last, by createAsset for the face's colour.
             oAS.Add("ColorR", ValueTypeEnum.kStringType, bR.ToString());
             oAS.Add("ColorB", ValueTypeEnum.kStringType, bB.ToString());
             oAS.Add("ColorG", ValueTypeEnum.kStringType, bG.ToString());
@@ -472,6 +472,12 @@ namespace ShellPart
         private Asset createAsset(Inventor.Face oF, string sName)
         {
             Asset oAsset = null;
+            // The colour's RGB is read for every face, so the attribute gets this colour's values
+            // even when its asset already exists.
+            string[] test = sListColors[cmbColors.SelectedIndex].Split(Convert.ToChar(";"));
+            bR = Convert.ToByte(test[1]);
+            bG = Convert.ToByte(test[2]);
+            bB = Convert.ToByte(test[3]);
             for (int i = 1; i <= _oPt_DIN4003.Assets.Count; i++)
             {
                 Debug.Print(_oPt_DIN4003.Assets[i].Name);
@@ -489,10 +495,6 @@ namespace ShellPart
                 oAsset = oF.Appearance.Duplicate(oF.Appearance.Name.Replace("\n", "") + "__" + sName);
                 TransientObjects oTO = _oApp.TransientObjects;
                 ColorAssetValue oColorAsset = (ColorAssetValue)oAsset["generic_diffuse"];
-                string[] test = sListColors[cmbColors.SelectedIndex].Split(Convert.ToChar(";"));
-                bR = Convert.ToByte(test[1]);
-                bG = Convert.ToByte(test[2]);
-                bB = Convert.ToByte(test[3]);
                 oColorAsset.Value = oTO.CreateColor(bR, bG, bB, 1.0);
             }
             return oAsset;
@@ -671,11 +673,11 @@ namespace ShellPart
             clsOBJ oO = new clsOBJ();
             oO._createOBJ(_oApp, oD_EWS, path, fileName);
             DirectoryInfo oD3 = new DirectoryInfo(path);
-            // Collects every .obj and .mtl in the folder, not only those of this part, into one
-            // archive; they are deleted after zipping.
+            // Collects this part's .obj and .mtl from the folder into one archive; they are deleted
+            // after zipping.
             foreach (FileInfo oF in oD3.GetFiles())
             {
-                if (oF.Name.EndsWith(".obj") || oF.Name.EndsWith(".mtl")) sListZipNames.Add(oF.FullName);
+                if (Path.GetFileNameWithoutExtension(oF.Name) == Path.GetFileNameWithoutExtension(fileName) && (oF.Name.EndsWith(".obj") || oF.Name.EndsWith(".mtl"))) sListZipNames.Add(oF.FullName);
             }
             // The multi-file zip is named <name>.obj.zip even though no <name>.obj path is zipped
             // by that exact name alone.
@@ -723,8 +725,9 @@ namespace ShellPart
                     clsOBREREN.cEWSsolid.AddTemplateSolid4003(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_DIN4003.ipt.zip"), sTheme);
                     clsOBREREN.cEWSsolid.AddTemplateSolid(_oPt_DIN4003.FullFileName.Replace("_DIN4003.ipt", "_OBREREN.ipt.zip"), sTheme);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show("Dateien konnten nicht in der DB gespeichert werden\n\n" + ex.Message, "Error: DB", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             sDINorg = _oPt_DIN4003.FullFileName;
@@ -794,7 +797,7 @@ namespace ShellPart
                     {
                         // Faces made by an iFeature keep their own colour; other faces get their
                         // stored override back.
-                        if (oF.CreatedByFeature.Type != ObjectTypeEnum.kiFeaturesObject)
+                        if (oF.CreatedByFeature.Type != ObjectTypeEnum.kiFeatureObject)
                         {
                             oA = oD.Assets[oF.AttributeSets["EWS_ColorOverride"]["ColorName"].Value.ToString()];
                             oF.Appearance = oA;
@@ -865,6 +868,7 @@ namespace ShellPart
             ZipFile oZ;
             try
             {
+                File.Delete(sFileName + ".zip");
                 oZ = new ZipFile(sFileName + ".zip");
                 oZ.AddFile(sFileName, "");
                 oZ.Save();
@@ -879,6 +883,9 @@ namespace ShellPart
         private void createMultiZIP(string sFileName)
         {
             ZipFile oZ;
+            // An archive from an earlier run is removed first; ZipFile would read it and adding the
+            // same entries again throws.
+            File.Delete(sFileName + ".zip");
             oZ = new ZipFile(sFileName + ".zip");
 
             for (int i = 0; i < sListZipNames.Count; i++) oZ.AddFile(sListZipNames[i], "");
@@ -888,9 +895,8 @@ namespace ShellPart
 
         private void btnFolder_Click(object sender, EventArgs e)
         {
-            dlgFolder.ShowDialog();
-            // A cancelled dialog gives an empty path, leaving just "\", yet the export button is
-            // still enabled.
+            // A cancelled dialog leaves the folder and the export button as they were.
+            if (dlgFolder.ShowDialog() != DialogResult.OK) return;
             lblFolder.Text = dlgFolder.SelectedPath + "\\";
             btnSaveAs.Enabled = true;
 

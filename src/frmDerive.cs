@@ -306,10 +306,16 @@ namespace ShellPart
                 DerivedAssemblyComponent oDerive_Simple_DAC = _oCD_DIN4003.ReferenceComponents.DerivedAssemblyComponents.Add(oDerive_Simple);
                 // Breaking the link makes the part independent of the assembly, so later edits to
                 // the assembly no longer change it. If adding the derived component throws, the
-                // part stays empty and the save below still goes ahead.
+                // empty part is closed unsaved and the step stops.
                 oDerive_Simple_DAC.BreakLinkToFile();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                _oPt_DIN4003.Close(true);
+                _oApp.SilentOperation = false;
+                MessageBox.Show("Die Ableitung der Baugruppe ist fehlgeschlagen\n\n" + ex.Message, "Error: Ableitung", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             // The reference is released before the save and the later edits; the existing comment
             // says the assembly has problems without it.
             _oPt_DIN4003.ReleaseReference();//sonst gibt es Probleme bei der Baugruppe !!
@@ -474,6 +480,7 @@ namespace ShellPart
             catch
             {
                 MessageBox.Show("Der eingegebene Wert ist ungültig - keine Zahl", "Error: Eingabe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                enableButtons();
                 return;
             }
 
@@ -583,6 +590,7 @@ namespace ShellPart
             catch
             {
                 MessageBox.Show("Der eingegebene Wert ist ungültig - keine Zahl", "Error: Eingabe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                enableButtons();
                 return;
             }
             try 

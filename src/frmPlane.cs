@@ -238,12 +238,13 @@ namespace ShellPart
 
 			try {
 				
-				// Failures while adding the plane are ignored, so a plane that is not created
-				// gives no message.
+				// A failure while adding the plane is reported.
 				oPlane = oPt.ComponentDefinition.WorkPlanes.AddByPlaneAndOffset(oFaceNative, dDist, false);
 				oPlane.Visible = true;
 				_oAssyDoc.ObjectVisibility.UserWorkPlanes = true;
-			} catch {}
+			} catch {
+				MessageBox.Show("Die Operation konnte nicht durchgeführt werden", "Error: Eingabe", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
 		
 		}
 

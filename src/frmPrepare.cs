@@ -292,7 +292,7 @@ namespace ShellPart
             btnNext.Enabled = true;
         }
         /// <summary>
-        /// The view first looks down the Y axis with Y up, and that is stored as Top. The camera is
+        /// The view first looks down the Y axis with -Z up, and that is stored as Top. The camera is
         /// then set to a fixed oblique view, fitted, and stored as Front and Home, so later
         /// zoom-all commands and rendered bitmaps start from that camera.
         /// </summary>
@@ -302,7 +302,7 @@ namespace ShellPart
             Camera oView = _oApp.ActiveView.Camera;
             Inventor.Point oEye = _oTG.CreatePoint(0, 100, 0);
             Inventor.Point oTarget = _oTG.CreatePoint(0, 0, 0);
-            UnitVector oUpVector = _oTG.CreateUnitVector(0, 1, 0);
+            UnitVector oUpVector = _oTG.CreateUnitVector(0, 0, -1);
             oView.Eye = oEye;
             oView.Target = oTarget;
             oView.UpVector = oUpVector;
@@ -536,6 +536,7 @@ namespace ShellPart
             }
 
             rotateY(90);
+            _oApp.SilentOperation = false;
 
             btnNext.Enabled = false;
             grpReorder.Enabled = false;

@@ -100,8 +100,7 @@ namespace ShellPart
             clsOBREREN.cEWSsolid = new OBREREN.MediaManagement.MMShared.tool.solid.clsSolid();
             try
             {
-                // A false result closes the form. An exception from Load is swallowed and the
-                // wizard carries on.
+                // A false result or an exception from Load closes the form.
                 if(!clsOBREREN.cEWSsolid.Load(lblName.Text, "", ""))
                 {
                     MessageBox.Show("Verbindung zur Datenbank fehlgeschlagen..." + "\n\n" + _sAppPath + "Erzeugung kann nicht fortgesetzt werden", "Error: DB-Connection", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -109,7 +108,12 @@ namespace ShellPart
                     return;
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Verbindung zur Datenbank fehlgeschlagen..." + "\n\n" + ex.Message + "\n\n" + "Erzeugung kann nicht fortgesetzt werden", "Error: DB-Connection", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Close();
+                return;
+            }
 
             //Ab hier läuft das Programm weiter
             sOrigAssyName = _oDoc.FullFileName;

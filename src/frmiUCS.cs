@@ -326,6 +326,8 @@ namespace ShellPart
                     }
                     catch
                     {
+                        System.Windows.Forms.MessageBox.Show("UCS konnte nicht erstellt werden... bitte wiederholen...", "Error: UCS", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        return;
                     }
                 }
                 catch
@@ -402,10 +404,10 @@ namespace ShellPart
                 {
                     if (wp.AttributeSets.Count > 0)
                     {
-                        // Only the first attribute set is compared with the prefix, and UCS
-                        // objects whose attribute access throws are skipped. The result feeds the
-                        // numbering in getUCS_Name.
-                        if (wp.AttributeSets[1].Name == sPrefix)
+                        // Only the first attribute set's Name value is compared with the prefix, and
+                        // UCS objects whose attribute access throws are skipped. The result feeds
+                        // the numbering in getUCS_Name.
+                        if (wp.AttributeSets[1]["Name"].Value.ToString() == sPrefix)
                             oListUCS.Add(wp);
 
                     }
@@ -438,10 +440,10 @@ namespace ShellPart
 
             Matrix oMat_R = oUCS.Transformation;
 
-            // oMat is reused as scratch space. It is null until a UCS has been created in this
-            // session, because each selection step resets it. Degrees are converted to radians,
-            // for example 90 / 180 * PI = PI/2, and the rotation is about the current UCS Z axis
-            // through its origin.
+            // oMat is reused as scratch space and made new here, since each selection step resets
+            // it. Degrees are converted to radians, for example 90 / 180 * PI = PI/2, and the
+            // rotation is about the current UCS Z axis through its origin.
+            oMat = _oTG.CreateMatrix();
             oMat.SetToRotation(dAngle / 180 * Math.PI, oUCS.ZAxis.Line.Direction.AsVector(), oUCS.Origin.Point);
             oMat_R.TransformBy(oMat);
 
@@ -453,6 +455,7 @@ namespace ShellPart
             Matrix oMat_R = oUCS.Transformation;
 
             // A half turn about the UCS X axis reverses both Z and Y, and X stays fixed.
+            oMat = _oTG.CreateMatrix();
             oMat.SetToRotation(Math.PI, oUCS.XAxis.Line.Direction.AsVector(), oUCS.Origin.Point);
 
             oMat_R.TransformBy(oMat);

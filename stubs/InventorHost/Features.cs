@@ -629,12 +629,14 @@ namespace InventorHost
         }
 
         // Copies the faces of every shown leaf occurrence (visible, not suppressed, as the assembly in memory has them)
-        // below a top-level occurrence that is not excluded, moved into assembly space (DeriveMath.Copy).
+        // below a top-level occurrence that is not excluded, moved into assembly space (DeriveMath.Copy). Like the
+        // host, it fails when no part is left to derive.
         public Inventor.DerivedAssemblyComponent Add(Inventor.DerivedAssemblyDefinition Definition)
         {
             var d = (HostDerivedAssemblyDefinition)Definition;
             var included = new HashSet<HostComponentOccurrence>(d.Occ.Items.Where(o => o.InclusionOption != Inventor.DerivedComponentOptionEnum.kDerivedExcludeAll).Select(o => o.Occurrence));
             var leaves = d.Source.Def.Leaves(true).Where(l => included.Contains(l.Root) && l.ReferencedDoc is HostPartDocument).ToList();
+            if (leaves.Count == 0) throw new InvalidOperationException("Keine Bauteile zum Ableiten");
             var faces = DeriveMath.Copy(Def, leaves.Select(l => Tuple.Create((HostPartDocument)l.ReferencedDoc, l.Global())), d.UseColorOverridesFromSource);
             var c = new HostDerivedAssemblyComponent { Owner = Def, Definition = d, SourcePath = d.Source.FilePath, Faces = faces };
             Items.Add(c);

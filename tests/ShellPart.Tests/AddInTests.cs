@@ -78,6 +78,7 @@ namespace ShellPart.Tests
             });
             stops(Driver.CopyModel(edit: t => t.Replace("property 4 OBREREN_PART SP-1000", "")), app => { }, "'OBREREN_PART'");
             stops(Driver.CopyModel(edit: t => t.Replace("SP-1000", "SP-9999")), app => { }, "Verbindung zur Datenbank");
+            stops(Driver.CopyModel(edit: t => t.Replace("SP-1000", "SP-\01000")), app => { }, "Verbindung zur Datenbank");   // Load throws
             stops(Driver.CopyModel(), app => app.SoftwareVersion.Major = 25, "nicht mit dieser Inventor Version kompatibel");
         }
 

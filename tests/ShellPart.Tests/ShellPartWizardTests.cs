@@ -176,6 +176,8 @@ namespace ShellPart.Tests
                 var prep = Prepare(Wizard(app));
                 var before = Placements(app);
                 Orient(app, prep);
+                var view = ((HostView)app.ActiveView).TopCamera;   // its up vector across the view
+                Assert.Equal(0, (view.Target.X - view.Eye.X) * view.UpVector.X + (view.Target.Y - view.Eye.Y) * view.UpVector.Y + (view.Target.Z - view.Eye.Z) * view.UpVector.Z, 9);
 
                 // the picked faces as they lie now
                 var plane = Driver.Field<HostFaceProxy>(prep, "oFacePlanar").Native;
@@ -271,6 +273,7 @@ namespace ShellPart.Tests
                     var prep = Prepare(Wizard(app, release));
                     Orient(app, prep);
                     Driver.Click(prep, "btnNext");
+                    Assert.False(app.SilentOperation);
                     Assert.DoesNotContain("Schraube:1", Shown(app));
                     Assert.Contains("Welle:1", Shown(app));
                     var pictures = release ? new string[0] : new[] { "_G_1.bmp", "_G_2.bmp", "_S_1.bmp", "_S_2.bmp" }.Select(s => Stem + s).ToArray();
@@ -357,6 +360,23 @@ namespace ShellPart.Tests
                 Assert.Equal(corners, Corners(part.Def.AllFaces()));
                 Assert.True(Driver.Find<GroupBox>(derive, "grpSimple").Enabled);
                 Assert.True(Driver.Find<Button>(derive, "btnDeletFaces").Enabled);
+            });
+        }
+
+        [Fact]
+        public void NextWithNothingToDeriveSaysSoSavesNothingAndStaysOnTheStep()
+        {
+            string model = Driver.CopyModel();
+            Driver.Run(model, app =>
+            {
+                var derive = ToDerive(app, Wizard(app), false);
+                foreach (var o in Assembly(app).Def.Occ.Items) o.Visible = false;
+                Driver.Click(derive, "btnNext");
+                Assert.StartsWith("Die Ableitung der Baugruppe ist fehlgeschlagen", Assert.Single(Driver.Messages));
+                Assert.False(File.Exists(Path.Combine(OutDir(model), Stem + "_DIN4003.ipt")));
+                Assert.Same(Assembly(app), app.Documents.Active);
+                Assert.False(app.SilentOperation);
+                Assert.False(Driver.Find<GroupBox>(derive, "grpSimple").Enabled);
             });
         }
 
@@ -526,9 +546,22 @@ namespace ShellPart.Tests
                 Near(-z.X, -z.Y, -z.Z, first.ZAxis.Line.Direction);
                 Near(b.X + t * a.X, b.Y + t * a.Y, b.Z + t * a.Z, first.Origin.Point);
 
-                // by points: origin the first point, Z from the second to the third
+                // a pick started in the points tab leaves the turn buttons here working: flip, then turn
                 var points = part.Def.AllBodies().SelectMany(body => body.VertexList).Take(3).ToList();
                 var tab = Driver.Find<TabControl>(form, "tabControl1");
+                foreach (var turn in new[] { "btnFlip", "btnRotate" })
+                {
+                    tab.SelectedTab = Driver.Find<TabPage>(form, "tabSquare");
+                    Driver.Click(form, "btnUCS_2");
+                    Pick(app, o => o == points[0]);
+                    Driver.Click(form, "btnPoint");
+                    tab.SelectedTab = Driver.Find<TabPage>(form, "tabRound");
+                    Driver.Click(form, turn);
+                }
+                Near(-x.X, -x.Y, -x.Z, first.XAxis.Line.Direction);
+                Near(z.X, z.Y, z.Z, first.ZAxis.Line.Direction);
+
+                // by points: origin the first point, Z from the second to the third
                 tab.SelectedTab = Driver.Find<TabPage>(form, "tabSquare");
                 Driver.Click(form, "btnUCS_2");
                 Pick(app, o => o == points[0]);
@@ -598,6 +631,10 @@ namespace ShellPart.Tests
                 var part = (HostPartDocument)app.Documents.Active;
                 var points = part.Def.AllBodies().SelectMany(b => b.VertexList).Where(v => Math.Abs(v.Point.X) + Math.Abs(v.Point.Y) + Math.Abs(v.Point.Z) > 1).Take(3).ToList();
                 var ucs = UcsByPoints(app, csw, 2, points);   // a CSW
+                // zips of an earlier run and another part's OBJ in the folder
+                foreach (var ext in new[] { ".obj", ".stp" })
+                    using (var old = new ZipFile(name + ext + ".zip")) { old.AddEntry(Stem + ext, "alt"); old.Save(); }
+                File.WriteAllText(Path.Combine(output, "Anderes.obj"), "o Anderes\n");
                 Driver.Click(csw, "btnSaveAs");
 
                 // the DIN4003 STEP: PCS, MCS and the part's CSW, each an AXIS2_PLACEMENT_3D on the shape
@@ -621,8 +658,8 @@ namespace ShellPart.Tests
                 Assert.Equal(Corners(source.Def.AllFaces(), (x, y, zz) => new[] { -x, y, -zz }), Corners(publicStep.Def.AllFaces()));
                 Assert.Equal(source.Def.AllFaces().Count() + 1, File.ReadAllLines(name + ".sat").Length);
 
-                // the OBJ only zipped, with one triangle a facet
-                Assert.Empty(Directory.GetFiles(output, "*.obj").Concat(Directory.GetFiles(output, "*.mtl")));
+                // the OBJ only zipped, with one triangle a facet; the other part's OBJ left alone
+                Assert.Equal(new[] { "Anderes.obj" }, Directory.GetFiles(output, "*.obj").Concat(Directory.GetFiles(output, "*.mtl")).Select(Path.GetFileName));
                 using (var zip = ZipFile.Read(name + ".obj.zip"))
                 {
                     Assert.Equal(new[] { Stem + ".mtl", Stem + ".obj" }, zip.Entries.Select(e => e.FileName).OrderBy(n => n));
@@ -653,6 +690,20 @@ namespace ShellPart.Tests
                 Assert.Empty(Driver.Open<frmCSW>());
             }));
         }
+
+        [Fact]
+        public void NeutralFormatsSayWhenTheCatalogueCannotTakeAFile()
+        {
+            string model = Driver.CopyModel();
+            WithCatalogue((catalogue, listed) => Driver.Run(model, app =>
+            {
+                var csw = ToCsw(app, Wizard(app));
+                File.Delete(Path.Combine(OutDir(model), Stem + "_S_1.bmp"));   // a picture missing
+                Driver.Click(csw, "btnSaveAs");
+                Assert.Contains(Driver.Messages, m => m.StartsWith("Dateien konnten nicht in der DB gespeichert werden"));
+            }));
+        }
+
         static double[] Numbers(string entity)
         {
             string inner = entity.Substring(entity.LastIndexOf('(') + 1).TrimEnd(')', ';');
@@ -674,6 +725,16 @@ namespace ShellPart.Tests
                     var csw = ToCsw(app, Wizard(app, true));
                     Assert.True(Driver.Find<GroupBox>(csw, "grpFreigabe").Enabled);
                     var dialog = Driver.Field<FolderBrowserDialog>(csw, "dlgFolder");
+                    var folder = Driver.Find<Label>(csw, "lblFolder");
+                    string before = folder.Text;
+                    Driver.Then(() =>
+                    {
+                        var open = Driver.Open<Form>().FirstOrDefault(f => f.Modal && f.GetType().FullName.Contains("Dialog"));
+                        if (open != null) open.DialogResult = DialogResult.Cancel;
+                        return open != null;
+                    });
+                    Driver.Click(csw, "btnFolder");
+                    Assert.Equal(before, folder.Text);   // cancelled: the folder stays
                     Driver.Then(() =>
                     {
                         var open = Driver.Open<Form>().FirstOrDefault(f => f.Modal && f.GetType().FullName.Contains("Dialog"));
