@@ -339,9 +339,8 @@ namespace ShellPart
 
         private void btnFolder_Click(object sender, EventArgs e) 
         {
-            dlgFolder.ShowDialog();
-            // The "\\" is added even when the dialog is cancelled, which gives the "\\" value that
-            // the checks treat as no folder.
+            // A cancelled dialog leaves the folder and the save button as they were.
+            if (dlgFolder.ShowDialog() != DialogResult.OK) return;
             lblFolder.Text = dlgFolder.SelectedPath + "\\";
             btnSave.Enabled = true;
         }
@@ -921,7 +920,7 @@ namespace ShellPart
                 Asset oA = null;
                 foreach (Face oF in oSB.Faces) {
                     if (oF.AttributeSets.get_NameIsUsed("OBREREN_ColorOverride")) {
-                        if (oF.CreatedByFeature.Type != ObjectTypeEnum.kiFeaturesObject) {
+                        if (oF.CreatedByFeature.Type != ObjectTypeEnum.kiFeatureObject) {
                             // Faces made by an iFeature keep their own colour; other tagged faces
                             // get back the asset named in OBREREN_ColorOverride.
                             oA = oD.Assets[oF.AttributeSets["OBREREN_ColorOverride"]["ColorName"].Value.ToString()];

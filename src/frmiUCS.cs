@@ -606,6 +606,10 @@ namespace ShellPart
                     }
                     catch
                     {
+                        System.Windows.Forms.MessageBox.Show("UCS konnte nicht erstellt werden... bitte wiederholen...", "Error: UCS", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        btnRotZ.Visible = false;
+                        txtRotZ.Visible = false;
+                        btnFlip2.Visible = false;
                         return;
                     }
                     btnZ.Visible = false;

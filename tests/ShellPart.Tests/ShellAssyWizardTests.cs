@@ -631,14 +631,18 @@ namespace ShellPart.Tests
                     Driver.Find<Label>(csw, "lblFolder").Text = "\\";
                     Driver.Answer = DialogResult.Yes;
                     Driver.Field<FolderBrowserDialog>(csw, "dlgFolder").SelectedPath = target;
-                    Driver.Then(() =>
+                    foreach (var answer in new[] { DialogResult.Cancel, DialogResult.OK })
                     {
-                        var dialog = Driver.Open<Form>().FirstOrDefault(f => f.Modal && !(f is frmCSWAssy) && !f.GetType().Name.Contains("MessageBox"));
-                        if (dialog == null) return false;
-                        dialog.DialogResult = DialogResult.OK;
-                        return true;
-                    });
-                    Driver.Click(csw, "btnFolder");
+                        Driver.Then(() =>
+                        {
+                            var dialog = Driver.Open<Form>().FirstOrDefault(f => f.Modal && !(f is frmCSWAssy) && !f.GetType().Name.Contains("MessageBox"));
+                            if (dialog == null) return false;
+                            dialog.DialogResult = answer;
+                            return true;
+                        });
+                        Driver.Click(csw, "btnFolder");
+                        if (answer == DialogResult.Cancel) Assert.Equal("\\", Driver.Find<Label>(csw, "lblFolder").Text);   // cancelled: no folder yet
+                    }
                     Assert.Equal(target + "\\", Driver.Find<Label>(csw, "lblFolder").Text);
                     Driver.Click(csw, "btnSave");
 
