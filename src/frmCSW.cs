@@ -177,10 +177,10 @@ namespace ShellPart
                         break;
                     }
                     sListColors.Add(sLine);
-                    string[] test = sLine.Split(Convert.ToChar(";"));
+                    string[] sFields = sLine.Split(Convert.ToChar(";"));
                     // The combo index equals the list index, which the colour handlers rely on to
                     // find the R;G;B fields.
-                    cmbColors.Items.Add(test[0]);
+                    cmbColors.Items.Add(sFields[0]);
                 }
                 SR.Close();
                 SR = null;
@@ -204,8 +204,8 @@ namespace ShellPart
                         break;
                     }
                     sListBaseColors.Add(sLine);
-                    string[] test = sLine.Split(Convert.ToChar(";"));
-                    cmbBaseColors.Items.Add(test[0]);
+                    string[] sFields = sLine.Split(Convert.ToChar(";"));
+                    cmbBaseColors.Items.Add(sFields[0]);
                 }
                 SR.Close();
                 SR = null;
@@ -401,10 +401,10 @@ namespace ShellPart
             string sColor = cmbBaseColors.Text;
             // Lines in BaseColors.txt are "name;R;G;B" with each value 0 to 255; a value outside
             // that range or a missing field throws here.
-            string[] test = sListBaseColors[cmbBaseColors.SelectedIndex].Split(Convert.ToChar(";"));
-            bR = Convert.ToByte(test[1]);
-            bG = Convert.ToByte(test[2]);
-            bB = Convert.ToByte(test[3]);
+            string[] sFields = sListBaseColors[cmbBaseColors.SelectedIndex].Split(Convert.ToChar(";"));
+            bR = Convert.ToByte(sFields[1]);
+            bG = Convert.ToByte(sFields[2]);
+            bB = Convert.ToByte(sFields[3]);
 
             Inventor.Assets oA = _oPt_DIN4003.Assets;
             Inventor.Asset oAsset = null;
@@ -460,10 +460,10 @@ namespace ShellPart
                 oAsset = _oPt_DIN4003.ActiveAppearance.Duplicate(_oPt_DIN4003.ActiveAppearance.Name.Replace("\n","") + sName);
                 TransientObjects oTO = _oApp.TransientObjects;
                 ColorAssetValue oColorAsset = (ColorAssetValue)oAsset["generic_diffuse"];
-                string[] test = sListColors[cmbColors.SelectedIndex].Split(Convert.ToChar(";"));
-                bR = Convert.ToByte(test[1]);
-                bG = Convert.ToByte(test[2]);
-                bB = Convert.ToByte(test[3]);
+                string[] sFields = sListColors[cmbColors.SelectedIndex].Split(Convert.ToChar(";"));
+                bR = Convert.ToByte(sFields[1]);
+                bG = Convert.ToByte(sFields[2]);
+                bB = Convert.ToByte(sFields[3]);
                 oColorAsset.Value = oTO.CreateColor(bR, bG, bB, 1.0);
             }
             return oAsset;
@@ -474,10 +474,10 @@ namespace ShellPart
             Asset oAsset = null;
             // The colour's RGB is read for every face, so the attribute gets this colour's values
             // even when its asset already exists.
-            string[] test = sListColors[cmbColors.SelectedIndex].Split(Convert.ToChar(";"));
-            bR = Convert.ToByte(test[1]);
-            bG = Convert.ToByte(test[2]);
-            bB = Convert.ToByte(test[3]);
+            string[] sFields = sListColors[cmbColors.SelectedIndex].Split(Convert.ToChar(";"));
+            bR = Convert.ToByte(sFields[1]);
+            bG = Convert.ToByte(sFields[2]);
+            bB = Convert.ToByte(sFields[3]);
             for (int i = 1; i <= _oPt_DIN4003.Assets.Count; i++)
             {
                 Debug.Print(_oPt_DIN4003.Assets[i].Name);
@@ -568,9 +568,9 @@ namespace ShellPart
             DirectoryInfo oD = new DirectoryInfo(oF.DirectoryName);
             if (_iOutputType == 3)
             {
-                foreach (FileInfo oF3 in oD.GetFiles())
+                foreach (FileInfo oFile in oD.GetFiles())
                 {
-                    if (oF3.Name.EndsWith(".zip")) oF3.CopyTo(this.lblFolder.Text + oF3.Name, true);
+                    if (oFile.Name.EndsWith(".zip")) oFile.CopyTo(this.lblFolder.Text + oFile.Name, true);
                 }
             }
             this.lblProgress.Text = "Daten-Erzeugung abgeschlossen";
@@ -672,10 +672,10 @@ namespace ShellPart
             this.Refresh();
             clsOBJ oO = new clsOBJ();
             oO._createOBJ(_oApp, oD_EWS, path, fileName);
-            DirectoryInfo oD3 = new DirectoryInfo(path);
+            DirectoryInfo oDir = new DirectoryInfo(path);
             // Collects this part's .obj and .mtl from the folder into one archive; they are deleted
             // after zipping.
-            foreach (FileInfo oF in oD3.GetFiles())
+            foreach (FileInfo oF in oDir.GetFiles())
             {
                 if (Path.GetFileNameWithoutExtension(oF.Name) == Path.GetFileNameWithoutExtension(fileName) && (oF.Name.EndsWith(".obj") || oF.Name.EndsWith(".mtl"))) sListZipNames.Add(oF.FullName);
             }

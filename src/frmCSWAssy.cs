@@ -809,22 +809,22 @@ namespace ShellPart
             System.IO.File.Copy(sDINorg, sDINnewIAM);
             System.IO.File.Copy(sEWSorg, sEWSnewIAM);
 
-            AssemblyDocument aDoc = (AssemblyDocument)_oApp.Documents.Open(sEWSnewIAM, true);
-            changeRefs(aDoc.ComponentDefinition, sCustomerName, true);
-            aDoc.DisplayName = sCustomerName + _sAIMD + "_OBREREN";
+            AssemblyDocument oEWSDoc = (AssemblyDocument)_oApp.Documents.Open(sEWSnewIAM, true);
+            changeRefs(oEWSDoc.ComponentDefinition, sCustomerName, true);
+            oEWSDoc.DisplayName = sCustomerName + _sAIMD + "_OBREREN";
 
-            AssemblyDocument bDoc = (AssemblyDocument)_oApp.Documents.Open(sDINnewIAM, true);
-            changeRefs(bDoc.ComponentDefinition, sCustomerName, false);
-            bDoc.DisplayName = sCustomerName + _sAIMD + "_DIN4003";
+            AssemblyDocument oDINDoc = (AssemblyDocument)_oApp.Documents.Open(sDINnewIAM, true);
+            changeRefs(oDINDoc.ComponentDefinition, sCustomerName, false);
+            oDINDoc.DisplayName = sCustomerName + _sAIMD + "_DIN4003";
 
-            aDoc.Update();
-            aDoc.Save();
+            oEWSDoc.Update();
+            oEWSDoc.Save();
 
-            bDoc.Update();
-            bDoc.Save();
+            oDINDoc.Update();
+            oDINDoc.Save();
 
-            aDoc.Close(true);
-            bDoc.Close(true);
+            oEWSDoc.Close(true);
+            oDINDoc.Close(true);
         }
 
         private void changeRefs(AssemblyComponentDefinition oACD, string sCustName, bool bChngColor) 
@@ -847,11 +847,11 @@ namespace ShellPart
         private void changeIFeature(PartDocument oD, string sCustPath, string sCustName, bool bChangeColor) 
         {
             PartComponentDefinition pDef = oD.ComponentDefinition;
-            foreach (Inventor.iFeature ii in pDef.Features.iFeatures) {
-                string sIFname = getIFname(ii);
-                string sIFsize = getIFsize(ii);
+            foreach (Inventor.iFeature oIF in pDef.Features.iFeatures) {
+                string sIFname = getIFname(oIF);
+                string sIFsize = getIFsize(oIF);
 
-                PlanarSketch pSk = (PlanarSketch)ii.Sketches[1];
+                PlanarSketch pSk = (PlanarSketch)oIF.Sketches[1];
                 UnitVector uNorm = pSk.PlanarEntityGeometry.Normal;
                 Face oF = pSk.PlanarEntity;
                 Inventor.Point pOrigin = pSk.OriginPointGeometry;
@@ -902,7 +902,7 @@ namespace ShellPart
 				    pS.NaturalAxisDirection = true;
 			    }
 
-			    ii.Suppressed = true;
+			    oIF.Suppressed = true;
 			    // Moving the end of part to the top and back forces the part to recompute after
 			    // the old iFeature is suppressed.
 			    pDef.SetEndOfPartToTopOrBottom(true);
