@@ -550,10 +550,10 @@ namespace ShellPart
             // The setting is split on ';'. Items 1 to 3 must be byte values (0..255) for red,
             // green and blue, and the whole string also serves as the asset's display name, so a
             // lookup matches only when that full text is equal.
-            string[] str_Test = sColorNameInLibrary.Split(Convert.ToChar(";"));
-            Byte br = Convert.ToByte(str_Test[1]);
-            Byte bg = Convert.ToByte(str_Test[2]);
-            Byte bb = Convert.ToByte(str_Test[3]);
+            string[] sColorParts = sColorNameInLibrary.Split(Convert.ToChar(";"));
+            Byte br = Convert.ToByte(sColorParts[1]);
+            Byte bg = Convert.ToByte(sColorParts[2]);
+            Byte bb = Convert.ToByte(sColorParts[3]);
 
             Assets oAs = oD.Assets;
             Asset oAsset = null;
