@@ -63,7 +63,7 @@ namespace ShellPart
 
             _oApp = oApp;
             _oDoc = oDoc;
-            _oCD = (AssemblyComponentDefinition)_oDoc.ComponentDefinition;
+            _oCD = _oDoc.ComponentDefinition;
 
             _sAIMD = sAIMD;
 
@@ -270,7 +270,7 @@ namespace ShellPart
 
             //hide all work geometries in the new document
             _oPt_DIN4003.ObjectVisibility.AllWorkFeatures = false;
-            _oCD_DIN4003 = (PartComponentDefinition)_oPt_DIN4003.ComponentDefinition;
+            _oCD_DIN4003 = _oPt_DIN4003.ComponentDefinition;
 
             //add a derviedAssemblyDocument
             DerivedAssemblyDefinition oDerive_Simple;
