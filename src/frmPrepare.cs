@@ -322,7 +322,7 @@ namespace ShellPart
             _oApp.ActiveView.ResetFront();
             _oApp.ActiveView.SetCurrentAsHome(true);
             ControlDefinition oCtrlDef;
-            oCtrlDef = (ControlDefinition)_oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
+            oCtrlDef = _oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
             oCtrlDef.Execute();
             _oApp.ActiveView.Update();
             #endregion
@@ -367,7 +367,7 @@ namespace ShellPart
                 oCompMat = _oCD.Occurrences[o2].Transformation;
                 // PreMultiplyBy applies the shift in assembly space after each occurrence's own
                 // placement, so every part moves by the same vector whatever its local frame.
-                oCompMat.PreMultiplyBy((Inventor.Matrix)oMatTrans);
+                oCompMat.PreMultiplyBy(oMatTrans);
                 // SetTransformWithoutConstraints places the occurrence directly and ignores
                 // assembly constraints; otherwise constrained parts could be pulled back, and the
                 // shared origin would no longer hold for all of them.
@@ -386,7 +386,7 @@ namespace ShellPart
                 Inventor.Matrix oCompMat = _oTG.CreateMatrix();
 
                 oCompMat = _oCD.Occurrences[o2].Transformation;
-                oCompMat.PreMultiplyBy((Inventor.Matrix)oMatOrient);
+                oCompMat.PreMultiplyBy(oMatOrient);
                 _oCD.Occurrences[o2].SetTransformWithoutConstraints(oCompMat);
             }
             // The document is updated once after both passes rather than after each occurrence, so
@@ -426,7 +426,7 @@ namespace ShellPart
                 oMatTrans.SetToRotateTo(_oTG.CreateVector(1, 0, 0), oVectX, _oTG.CreateVector(0, 0, -1));
                 // TransformBy, unlike PreMultiplyBy in moveParts, is applied to each occurrence's
                 // current matrix; every occurrence gets the same origin-centred rotation.
-                oCompMat.TransformBy((Inventor.Matrix)(oMatTrans));
+                oCompMat.TransformBy(oMatTrans);
 
                 _oCD.Occurrences[o2].SetTransformWithoutConstraints(oCompMat);
             }
@@ -445,7 +445,7 @@ namespace ShellPart
                 // angle is exactly pi. The turn about the X axis through the origin reverses Z, so
                 // the shaft swaps between +Z and -Z while the origin stays fixed.
                 oMatRotate.SetToRotation(180 / 180*Math.PI, _oTG.CreateVector(1, 0, 0), _oTG.CreatePoint(0, 0, 0));
-                oCompMat.TransformBy((Inventor.Matrix)(oMatRotate));
+                oCompMat.TransformBy(oMatRotate);
 
                 _oCD.Occurrences[o2].SetTransformWithoutConstraints(oCompMat);
             }
@@ -479,7 +479,7 @@ namespace ShellPart
                 prepareSettings();
                 Boolean doGen = false;
                 ControlDefinition oCtrlDef;
-                oCtrlDef = (ControlDefinition)_oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
+                oCtrlDef = _oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
                 oCtrlDef.Execute();
                 Thread.Sleep(500);
 
@@ -521,7 +521,7 @@ namespace ShellPart
             {
                 #region 3D Output
                 ControlDefinition oCtrlDef;
-                oCtrlDef = (ControlDefinition)_oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
+                oCtrlDef = _oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
                 oCtrlDef.Execute();
                 Thread.Sleep(500);
                 _oApp.ActiveView.SaveAsBitmap(s2d3DPath + "_G_2.bmp", 2040, 1600);
@@ -593,15 +593,15 @@ namespace ShellPart
             {
                 try
                 {
-                    Inventor.Document oAlax = (Document)_oCD.Occurrences[c].Definition.Document;
+                    Inventor.Document oDoc = (Document)_oCD.Occurrences[c].Definition.Document;
                     if (_oCD.Occurrences[c].SubOccurrences.Count == 0)
                     {
-                        if (sListFiles.Contains(getName(oAlax.FullFileName)))
+                        if (sListFiles.Contains(getName(oDoc.FullFileName)))
                             _oCD.Occurrences[c].Visible = false;
                     }
                     else
                     {
-                        if (sListFiles.Contains(getName(oAlax.FullFileName)))
+                        if (sListFiles.Contains(getName(oDoc.FullFileName)))
                             _oCD.Occurrences[c].Visible = false;
                         else
                             hideSub(_oCD.Occurrences[c]);
@@ -616,15 +616,15 @@ namespace ShellPart
             {
                 try
                 {
-                    Inventor.Document oAlax = (Document)oSubOcc.SubOccurrences[c].Definition.Document;
+                    Inventor.Document oDoc = (Document)oSubOcc.SubOccurrences[c].Definition.Document;
                     if (oSubOcc.SubOccurrences[c].SubOccurrences.Count == 0)
                     {
-                        if (sListFiles.Contains(getName(oAlax.FullFileName)))
+                        if (sListFiles.Contains(getName(oDoc.FullFileName)))
                             oSubOcc.SubOccurrences[c].Visible = false;
                     }
                     else
                     {
-                        if (sListFiles.Contains(getName(oAlax.FullFileName)))
+                        if (sListFiles.Contains(getName(oDoc.FullFileName)))
                             oSubOcc.SubOccurrences[c].Visible = false;
                         else
                             hideSub(oSubOcc.SubOccurrences[c]);
@@ -698,7 +698,7 @@ namespace ShellPart
                 }
             }
             ControlDefinition oCtrlDef;
-            oCtrlDef = (ControlDefinition)_oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
+            oCtrlDef = _oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
             oCtrlDef.Execute();
         }
         /// <summary>
@@ -733,12 +733,12 @@ namespace ShellPart
                 Inventor.Vector oVectX = _oTG.CreateVector(1, 0, 0);
                 oVectX.TransformBy(oMatRotate);
                 oMatTrans.SetToRotateTo(_oTG.CreateVector(1, 0, 0), oVectX, _oTG.CreateVector(0, 0, -1));
-                oCompMat.TransformBy((Inventor.Matrix)(oMatTrans));
+                oCompMat.TransformBy(oMatTrans);
 
                 _oCD.Occurrences[o2].SetTransformWithoutConstraints(oCompMat);
             }
             ControlDefinition oCtrlDef;
-            oCtrlDef = (ControlDefinition)_oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
+            oCtrlDef = _oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
             oCtrlDef.Execute();
         }
         private void rotateY(double dAng)
@@ -755,12 +755,12 @@ namespace ShellPart
                 Inventor.Vector oVectX = _oTG.CreateVector(1, 0, 0);
                 oVectX.TransformBy(oMatRotate);
                 oMatTrans.SetToRotateTo(_oTG.CreateVector(1, 0, 0), oVectX, _oTG.CreateVector(0, 0, -1));
-                oCompMat.TransformBy((Inventor.Matrix)(oMatTrans));
+                oCompMat.TransformBy(oMatTrans);
 
                 _oCD.Occurrences[o2].SetTransformWithoutConstraints(oCompMat);
             }
             ControlDefinition oCtrlDef;
-            oCtrlDef = (ControlDefinition)_oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
+            oCtrlDef = _oApp.CommandManager.ControlDefinitions["AppZoomAllCmd"];
             oCtrlDef.Execute();
         }
 
