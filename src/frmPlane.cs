@@ -48,11 +48,11 @@ namespace ShellPart
 		{
 			
 			try {
-				System.Drawing.Image x = OBREREN.MediaManagement.MMShared.clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.plane);
+				System.Drawing.Image img = OBREREN.MediaManagement.MMShared.clsOBREREN.cEWSsolid.GetHelpPic(clsDefinition.SolidSTEP.plane);
 				
-				if (x!=null) {
-					frmPreview y = new frmPreview(x);
-					y.ShowDialog();
+				if (img!=null) {
+					frmPreview fPreview = new frmPreview(img);
+					fPreview.ShowDialog();
 				}
 			} catch {
 				
@@ -71,7 +71,7 @@ namespace ShellPart
 			}
 			
 			// Making the main window the owner keeps this tool window in front of it.
-			IntPtr x2 = SetWindowLong(this.Handle, GWL_HWNDPARENT, _oApp.MainFrameHWND
+			IntPtr result = SetWindowLong(this.Handle, GWL_HWNDPARENT, _oApp.MainFrameHWND
 				                          );
 			
 			// The form is placed at the corner of the active view.
@@ -230,9 +230,9 @@ namespace ShellPart
 			
 
 			PartDocument oPt = (PartDocument)oOccurr.Definition.Document;
-			PartComponentDefinition oPtComponent =(PartComponentDefinition) oPt.ComponentDefinition;
+			PartComponentDefinition oPtComponent = oPt.ComponentDefinition;
 			
-			Face oFaceNative = (Face)oFace.NativeObject;
+			Face oFaceNative = oFace.NativeObject;
 			
 			WorkPlane oPlane = null;
 
