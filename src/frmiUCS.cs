@@ -264,8 +264,8 @@ namespace ShellPart
 
                 if (oFaceShaft.SurfaceType == SurfaceTypeEnum.kConeSurface)
                 {
-                    Cone myCyl = (Cone)oFaceShaft.Geometry;
-                    myLine = _oTG.CreateLine(myCyl.BasePoint, myCyl.AxisVector.AsVector());
+                    Cone myCone = (Cone)oFaceShaft.Geometry;
+                    myLine = _oTG.CreateLine(myCone.BasePoint, myCone.AxisVector.AsVector());
                 }
 
                 try     // Check ob die Rundung auf einer Seite der Platte ist
@@ -366,7 +366,7 @@ namespace ShellPart
                 Int16 iAct = Convert.ToInt16(s[s.Length - 1]);
 
                 if (iAct == i) i++;
-                if (iAct > i) i = (Int16)(iAct + (Int16)1);
+                if (iAct > i) i = (Int16)(iAct + 1);
             }
 
             Boolean bNameOK = false;
@@ -398,17 +398,17 @@ namespace ShellPart
         {
             oListUCS = new List<UserCoordinateSystem>();
 
-            foreach (UserCoordinateSystem wp in _oCD.UserCoordinateSystems)
+            foreach (UserCoordinateSystem oUCSExisting in _oCD.UserCoordinateSystems)
             {
                 try
                 {
-                    if (wp.AttributeSets.Count > 0)
+                    if (oUCSExisting.AttributeSets.Count > 0)
                     {
                         // Only the first attribute set's Name value is compared with the prefix, and
                         // UCS objects whose attribute access throws are skipped. The result feeds
                         // the numbering in getUCS_Name.
-                        if (wp.AttributeSets[1]["Name"].Value.ToString() == sPrefix)
-                            oListUCS.Add(wp);
+                        if (oUCSExisting.AttributeSets[1]["Name"].Value.ToString() == sPrefix)
+                            oListUCS.Add(oUCSExisting);
 
                     }
                 }
@@ -425,12 +425,12 @@ namespace ShellPart
             flipZ();
         }
 
-        private void rotateUCZ_Z(String txtAngle)
+        private void rotateUCZ_Z(String sAngle)
         {
             Double dAngle = 0;
             try
             {
-                dAngle = Convert.ToDouble(txtAngle);
+                dAngle = Convert.ToDouble(sAngle);
             }
             catch
             {
