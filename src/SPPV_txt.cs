@@ -55,8 +55,8 @@ namespace ShellPart
             System.IO.MemoryStream MS = new System.IO.MemoryStream();
             System.IO.BinaryWriter W = new System.IO.BinaryWriter(MS);
 
-            string t, name = "", name2 = "", parentName = "";
-            Vector_3 v1 = new Vector_3(0, 0, 0), scale = new Vector_3(1, 1, 1);
+            string t, name = "", transformParentName = "", parentName = "";
+            Vector_3 position = new Vector_3(0, 0, 0), scale = new Vector_3(1, 1, 1);
             Vector_4 q = new Vector_4(0, 0, 0, 1);
 
             int x;
@@ -92,14 +92,14 @@ namespace ShellPart
                      // Resetting here makes the next mesh take this transform's name as its
                      // parent.
                      subMeshCount = 0;
-                     name2 = lines[x]; x++;
+                     transformParentName = lines[x]; x++;
                      name = lines[x]; x++;
-                     v1 = GetVector3(lines[x], 1f); x++;
+                     position = GetVector3(lines[x], 1f); x++;
                      q = GetQuaternion(lines[x]); x++;
                      scale = GetVector3(lines[x], 1f); x++;
 
                      W.Write('t');
-                     string st = name2;
+                     string st = transformParentName;
 
                      bytes = enc.GetBytes(st);
                      W.Write(bytes.Length);
@@ -109,9 +109,9 @@ namespace ShellPart
                      bytes = enc.GetBytes(st);
                      W.Write(bytes.Length);
                      W.Write(bytes);
-                     W.Write(v1.x);
-                     W.Write(v1.y);
-                     W.Write(v1.z);
+                     W.Write(position.x);
+                     W.Write(position.y);
+                     W.Write(position.z);
                      W.Write(q.x);
                      W.Write(q.y);
                      W.Write(q.z);
@@ -139,9 +139,9 @@ namespace ShellPart
                      bytes = enc.GetBytes(st);
                      W.Write(bytes.Length);
                      W.Write(bytes);
-                     W.Write(v1.x);
-                     W.Write(v1.y);
-                     W.Write(v1.z);
+                     W.Write(position.x);
+                     W.Write(position.y);
+                     W.Write(position.z);
                      W.Write(cadRotation.x);
                      W.Write(cadRotation.y);
                      W.Write(cadRotation.z);

@@ -93,11 +93,11 @@ namespace ShellPart
             calcFaces();            
 
             bufferTXT = new byte[0];
-            Vector_4 p1 = new Vector_4(0.0f, 0.0f, 0.0f, 1.0f);
+            Vector_4 oRotation = new Vector_4(0.0f, 0.0f, 0.0f, 1.0f);
 
             // SPPV_txt.Load turns the temporary text file into the binary buffer that BufferToOBJ
             // parses.
-            SPPV_txt.Load(sAppPath + "000.3dtxt", 1.0f, p1, out bufferTXT);
+            SPPV_txt.Load(sAppPath + "000.3dtxt", 1.0f, oRotation, out bufferTXT);
             System.Diagnostics.Debug.Print(bufferTXT.Length.ToString());
             SaveOBJ(sObjOutName, bufferTXT);
 
@@ -137,8 +137,7 @@ namespace ShellPart
                     Inventor.TransientObjects oTranObj = _oApp.TransientObjects;
                     Inventor.ColorAssetValue oCAV = null; ;
 
-                    Inventor.Asset oAssetAppTransFace = oARet;
-                    oCAV = (Inventor.ColorAssetValue)oAssetAppTransFace["generic_diffuse"];
+                    oCAV = (Inventor.ColorAssetValue)oARet["generic_diffuse"];
                     
                     bR = oCAV.Value.Red;
                     bG = oCAV.Value.Green;
@@ -193,8 +192,8 @@ namespace ShellPart
                 // The whole file is built in memory and written in one go; the file stream is
                 // closed in the finally, also when the tessellation throws.
                 sW.Flush();
-                Byte[] stuff = mstream.ToArray();
-                fileStream.Write(stuff, 0, stuff.Length);
+                Byte[] bFileBytes = mstream.ToArray();
+                fileStream.Write(bFileBytes, 0, bFileBytes.Length);
             }
             finally
             {
@@ -627,18 +626,18 @@ namespace ShellPart
 
             // The four floats after the faces are the colour with alpha; Kd takes the colour, the
             // alpha is read past.
-            string sTmp1 = breader.ReadSingle().ToString(CultureInfo.InvariantCulture) + " " + breader.ReadSingle().ToString(CultureInfo.InvariantCulture) + " " + breader.ReadSingle().ToString(CultureInfo.InvariantCulture);
+            string sDiffuseColor = breader.ReadSingle().ToString(CultureInfo.InvariantCulture) + " " + breader.ReadSingle().ToString(CultureInfo.InvariantCulture) + " " + breader.ReadSingle().ToString(CultureInfo.InvariantCulture);
             breader.ReadSingle();
-            string sTmp2 = "0.2 0.2 0.2";
+            string sAmbientSpecularColor = "0.2 0.2 0.2";
 
             // Advances the global vertex offset so the next mesh's faces point past this mesh's
             // vertices.
             objOffset += nVerts;
 
             mtlData.Append("newmtl " + objGroupName + "\n");
-            mtlData.Append("Ka " + sTmp2 + "\n");
-            mtlData.Append("Ks " + sTmp2 + "\n");
-            mtlData.Append("Kd " + sTmp1 + "\n");
+            mtlData.Append("Ka " + sAmbientSpecularColor + "\n");
+            mtlData.Append("Ks " + sAmbientSpecularColor + "\n");
+            mtlData.Append("Kd " + sDiffuseColor + "\n");
             mtlData.Append("Ns  400.0" + "\n");
             mtlData.Append("illum 2" + "\n\n");
         }
