@@ -92,9 +92,9 @@ namespace ShellPart
                 "Shell-Assembly erzeugen", "Shell-Assembly erzeugen", oIcon2_S, oIcon2_L, Inventor.ButtonDisplayEnum.kAlwaysDisplayText);
             cmdBtn2.OnExecute += cmdBtn2_OnExecute;
 
-            oListPanel = _oApp.UserInterfaceManager.Ribbons["Assembly"].RibbonTabs["id_AddInsTab"].RibbonPanels.Add("OBREREN Shell", "OBREREN_ShellPanel", sAddInGUID);
-            oListPanel.CommandControls.AddButton(cmdBtn1, true);
-            oListPanel.CommandControls.AddButton(cmdBtn2, true);
+            oRibbonPanel = _oApp.UserInterfaceManager.Ribbons["Assembly"].RibbonTabs["id_AddInsTab"].RibbonPanels.Add("OBREREN Shell", "OBREREN_ShellPanel", sAddInGUID);
+            oRibbonPanel.CommandControls.AddButton(cmdBtn1, true);
+            oRibbonPanel.CommandControls.AddButton(cmdBtn2, true);
 
             oAppEvents = _oApp.ApplicationEvents;
             OnActivateDocumentEvent = new Inventor.ApplicationEventsSink_OnActivateDocumentEventHandler(OnActivateDocumentEventHandler);
@@ -115,14 +115,14 @@ namespace ShellPart
         string _sAppPath = "";
         string sXmlPathAndName = "";
         string sAddInGUID = "";
-        Inventor.RibbonPanel oListPanel = null;
+        Inventor.RibbonPanel oRibbonPanel = null;
         public void Deactivate()
         {
             oUIevents = null;
             try {
                 // The panel may never have been created, so a failure here is ignored so the rest
                 // of shutdown still runs.
-                oListPanel.Delete();
+                oRibbonPanel.Delete();
             } catch {
 
             }

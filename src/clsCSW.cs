@@ -684,7 +684,7 @@ namespace ShellPart
 
                 // Unlike the part path, this copies every ENDSEC. Only the END line triggers the
                 // insert, so the entries are written after the DATA section's own ENDSEC, and
-                // another ENDSEC is then written; writeUCSinfo_2 drops the first one.
+                // another ENDSEC is then written; writeAssyUCSinfo drops the first one.
                 if (sInput != "END-" + sCheck)                      // Alle Lines außer END-ISO....
                 {
                     if (bCheck)
@@ -731,10 +731,10 @@ namespace ShellPart
             sW.Close();
             sW = null;
 
-            writeUCSinfo_2(sAssyStepName.Replace("_tmp.stp", ".stp"));
+            writeAssyUCSinfo(sAssyStepName.Replace("_tmp.stp", ".stp"));
             File.Delete(sAssyStepName);
         }
-        private void writeUCSinfo_2(string sStepFileName)
+        private void writeAssyUCSinfo(string sStepFileName)
         {
             int iPartNumber = 0;
             List<int> iPartList = new List<int>();

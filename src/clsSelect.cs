@@ -94,8 +94,8 @@ namespace ShellPart
 
         internal void oKeyEvents_OnKeyUp(int Key, Inventor.ShiftStateEnum ShiftKeys)
         {
-            // 27 is the Escape key code; it clears the picks but leaves selection running.
-            if (Key == 27) selectedObjects.Clear(); // ESC
+            // Escape clears the picks but leaves selection running.
+            if (Key == (int)System.Windows.Forms.Keys.Escape) selectedObjects.Clear(); // ESC
         }
 
         private void InteractionEvents_OnTerminate()
